@@ -1,0 +1,807 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using System.Collections;
+using System.Xml.Serialization;
+using Components;
+using Aga.Controls.Tree;
+using MRUSample;
+
+namespace Todo
+{
+    /// <summary>
+    /// This is a Getting Things Done Software Program.
+    /// </summary>
+    public partial class Todo : System.Windows.Forms.Form, IMRUClient
+    {
+        #region NewUserWork
+
+        private void tagMenu_MouseDown(object sender, MouseEventArgs e) { _tagsCloseBool = false; }
+
+        private ToolStripMenuItem CreateNewUserItem(string text)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(text);
+            item.CheckOnClick = true;
+            item.MouseDown += userMenu_MouseDown;
+            item.CheckedChanged += userMenu_CheckedChanged;
+            return item;
+        }
+
+        private void userMenu_CheckedChanged(object sender, EventArgs e)
+        {
+            if (!_isEditingUsers)
+            {
+                ToolStripMenuItem item = (ToolStripMenuItem)sender;
+                TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
+                string[] oldUsers = new string[treeViewCurrent.SelectedNodes.Count];
+                string[] newUsers = new string[treeViewCurrent.SelectedNodes.Count];
+
+                int index = 0;
+                Node node;
+
+                foreach (TreeNodeAdv selectedNode in treeViewCurrent.SelectedNodes)
+                {
+                    node = (Node)selectedNode.Tag;
+                    nodes[index] = selectedNode;
+                    oldUsers[index] = node.Users;
+
+                    if (item.CheckState == CheckState.Checked && !node.Users.Contains("," + item.Text + ","))
+                    {
+                        if (string.IsNullOrEmpty(node.Users))
+                        {
+                            node.Users = "," + item.Text + ",";
+                        }
+                        else
+                        {
+                            node.Users += item.Text + ",";
+                        }
+                        Changed(false);
+                    }
+                    else if (node.Users.Contains("," + item.Text + ","))
+                    {
+                        node.Users = node.Users.Replace("," + item.Text + ",", ",");
+                        Changed(false);
+                    }
+
+                    newUsers[index] = node.Users;
+                    index++;
+                }
+
+                CommandPerformed(new EditTagsCommand(this, nodes, oldUsers, newUsers));
+            }
+        }
+
+        private void userMenu_MouseDown(object sender, MouseEventArgs e) { _usersCloseBool = false; }
+        #endregion
+
+        #region NodeIcon
+        private void viewTree_ItemDrag(object sender, ItemDragEventArgs e)
+        {
+            TreeViewAdv tree = sender as TreeViewAdv;
+            tree.DoDragDrop(e.Item, DragDropEffects.Move);
+        }
+
+        private void viewTree_DragEnter(object sender, DragEventArgs e)
+        {
+            e.Effect = DragDropEffects.Move;
+        }
+
+        private void viewTree_DragDrop(object sender, DragEventArgs e)
+        {
+            TreeViewAdv tree = sender as TreeViewAdv;
+            tree.BeginUpdate();
+
+            TreeNodeAdv[] nodes = (TreeNodeAdv[])e.Data.GetData(typeof(TreeNodeAdv[]));
+            Node dropNode = tree.DropPosition.Node.Tag as Node;
+
+            ArrayList dragNodes = new ArrayList(nodes.Length);
+            ArrayList oldIndexes = new ArrayList(nodes.Length);
+            ArrayList newIndexes = new ArrayList(nodes.Length);
+            ArrayList oldParents = new ArrayList(nodes.Length);
+
+            TreeNodeAdv oldParent = null;
+            int selected = 0;
+
+            if (tree.DropPosition.Position == NodePosition.Inside)
+            {
+                if (TopInboxNode(dropNode) || TopInboxNode(dropNode.Parent))
+                {
+                    tree.EndUpdate();
+                    return;
+                }
+                else
+                {
+
+                    bool expand = false;
+                    foreach (TreeNodeAdv n in nodes)
+                    {
+                        Node newNode = n.Tag as Node;
+
+                        if (!TopInboxNode(newNode) && !TopInboxNode(newNode.PreviousNode) && newNode != dropNode && !newNode.Contains(dropNode))
+                        {
+                            oldParent = tree.DropPosition.Node;
+                            dragNodes.Add(n);
+                            oldIndexes.Add(n.Index + selected);
+                            oldParents.Add(n.Parent);
+                            Changed(false);
+                            newNode.Parent = dropNode;
+                            NodeChanged(newNode);
+                            SetHeight(newNode, n);
+                            expand = true;
+                            newIndexes.Add(newNode.Index);
+                            selected++;
+                        }
+                    }
+
+                    if (expand)
+                    {
+                        tree.DropPosition.Node.IsExpanded = true;
+                    }
+                }
+            }
+            else
+            {
+                Node parentNode = dropNode.Parent;
+                oldParent = tree.DropPosition.Node.Parent;
+                if (TopInboxNode(dropNode) || TopInboxNode((Node)oldParent.Tag))
+                {
+                    tree.EndUpdate();
+                    return;
+                }
+                else
+                {
+                    Node previousNode = dropNode;
+
+                    if (tree.DropPosition.Position == NodePosition.After)
+                    {
+                        previousNode = dropNode.NextNode;
+                    }
+
+                    int previousIndex = -1;
+                    previousIndex = parentNode.Nodes.IndexOf(previousNode);
+
+                    foreach (TreeNodeAdv n in nodes)
+                    {
+                        Node newNode = n.Tag as Node;
+                        if (!TopInboxNode(newNode))
+                        {
+                            if (previousIndex == -1 || !TopInboxNode((Node)parentNode.Nodes[previousIndex]))
+                            {
+                                if (newNode != parentNode && !newNode.Contains(parentNode))
+                                {
+                                    dragNodes.Add(n);
+                                    oldParents.Add(n.Parent);
+                                    oldIndexes.Add(n.Index + selected);
+                                    newNode.Parent = null;
+                                    selected++;
+                                }
+                            }
+                        }
+                    }
+
+                    foreach (TreeNodeAdv n in nodes)
+                    {
+                        Node newNode = n.Tag as Node;
+                        if (!TopInboxNode(newNode))
+                        {
+                            if (previousIndex == -1 || !TopInboxNode((Node)parentNode.Nodes[previousIndex]))
+                            {
+                                if (newNode != parentNode && !newNode.Contains(parentNode))
+                                {
+                                    if (previousIndex == -1)
+                                    {
+                                        Changed(false);
+                                        parentNode.Nodes.Add(newNode);
+                                        NodeChanged(newNode);
+                                    }
+                                    else
+                                    {
+                                        Changed(false);
+                                        parentNode.Nodes.Insert(previousIndex, newNode);
+                                        NodeChanged(newNode);
+                                        previousIndex++;
+                                    }
+
+                                    newIndexes.Add(newNode.Index);
+                                }   
+                                SetHeight((Node)n.Tag, n);
+                            }
+                        }
+                    }
+                }
+            }
+
+            CommandPerformed(new MoveCommand(this, dragNodes, oldParent, oldParents, oldIndexes, newIndexes));
+            tree.EndUpdate();
+        }
+        #endregion
+        #region NodeDateTime
+        private void _dueDate_OnMouseClick(object sender, TreeNodeAdvMouseEventArgs e)
+        {
+            if (!_isPopped && e.Button == MouseButtons.Left)
+            {
+                _duePick = new NodeDateTimePicker(DUE_DATE_TEXT, true);
+                _duePick.Deactivate += _datePick_Deactivate;
+                _duePick.Disposed += new EventHandler(pick_Disposed);
+                _duePick.Calendar.DateSelected += DueCalendar_DateSelected;
+                _duePick.NoDate.Click += NoDate_Click;
+                _isPopped = true;
+                _duePick.Location = PointToScreen(e.Location);
+                _duePick.Show();
+            }
+        }
+
+        private void NoDate_Click(object sender, EventArgs e)
+        {
+            TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
+            DateTime[] Dates = new DateTime[treeViewCurrent.SelectedNodes.Count];
+            int index = 0;
+            Node node;
+
+            foreach (TreeNodeAdv selectedNode in treeViewCurrent.SelectedNodes)
+            {
+                node = (Node)selectedNode.Tag;
+                nodes[index] = selectedNode;
+                Dates[index] = node.DueDate;
+                index++;
+                (selectedNode.Tag as Node).DueDate = DateTime.MinValue;
+            }
+
+            CommandPerformed(new EditDateCommand(this, nodes, Dates, DateTime.MinValue, false));
+
+            Changed(false);
+            _duePick.Dispose();
+        }
+
+        private void _datePick_Deactivate(object sender, EventArgs e)
+        {
+            ((NodeDateTimePicker)sender).Dispose();
+        }
+
+        private void DueCalendar_DateSelected(object sender, DateRangeEventArgs e)
+        {
+            TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
+            DateTime[] Dates = new DateTime[treeViewCurrent.SelectedNodes.Count];
+            int index = 0;
+            Node node;
+
+            foreach (TreeNodeAdv selectedNode in treeViewCurrent.SelectedNodes)
+            {
+                node = (Node)selectedNode.Tag;
+                nodes[index] = selectedNode;
+                Dates[index] = node.DueDate;
+                index++;
+                node.DueDate = e.Start;
+                node.DueDate = node.DueDate.AddHours(_duePick.TimePicker.Value.Hour);
+            }
+
+            CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start, false));
+
+            Changed(false);
+
+            _duePick.Dispose();
+        }
+
+        private void _beginDate_OnMouseClick(object sender, TreeNodeAdvMouseEventArgs e)
+        {
+            if (!_isPopped && e.Button == MouseButtons.Left)
+            {
+                _beginPick = new NodeDateTimePicker(START_DATE_TEXT, false);
+                _beginPick.Disposed += new EventHandler(pick_Disposed);
+                _beginPick.Deactivate += _datePick_Deactivate;
+                _beginPick.Calendar.DateSelected += BeginCalendar_DateSelected;
+                _beginPick.NoDate.Click += BeginNoDate_Click;
+                _isPopped = true;
+                _beginPick.Location = PointToScreen(e.Location);
+                _beginPick.Show();
+            }
+        }
+
+        private void BeginNoDate_Click(object sender, EventArgs e)
+        {
+            TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
+            DateTime[] Dates = new DateTime[treeViewCurrent.SelectedNodes.Count];
+            int index = 0;
+            Node node;
+
+            foreach (TreeNodeAdv selectedNode in treeViewCurrent.SelectedNodes)
+            {
+                node = (Node)selectedNode.Tag;
+                nodes[index] = selectedNode;
+                Dates[index] = node.BeginDate;
+                index++;
+                (selectedNode.Tag as Node).BeginDate = DateTime.MinValue;
+                SetHeight(node, selectedNode);
+            }
+
+            CommandPerformed(new EditDateCommand(this, nodes, Dates, DateTime.MinValue, true));
+
+            Changed(false);
+            _beginPick.Dispose();
+            this.Refresh();
+        }
+
+        private void BeginCalendar_DateSelected(object sender, DateRangeEventArgs e)
+        {
+            TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
+            DateTime[] Dates = new DateTime[treeViewCurrent.SelectedNodes.Count];
+            int index = 0;
+            Node node;
+
+            foreach (TreeNodeAdv selectedNode in treeViewCurrent.SelectedNodes)
+            {
+                node = (Node)selectedNode.Tag;
+                nodes[index] = selectedNode;
+                Dates[index] = node.BeginDate;
+                index++;
+                node.BeginDate = e.Start;
+                node.BeginDate = node.BeginDate.AddHours(_beginPick.TimePicker.Value.Hour);
+                SetHeight(node, selectedNode);
+                SetImage(node);
+            }
+
+            CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start, true));
+
+            Changed(false);
+
+            _beginPick.Dispose();
+        }
+
+        private void pick_Disposed(object sender, EventArgs e)
+        {
+            _isPopped = false;
+        }
+        #endregion
+        #region NodeIcon2
+        private void _nodeIcon_OnMouseClick(object sender, TreeNodeAdvMouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                iconMenu.Tag = e.Node;
+                iconMenu.Show(PointToScreen(e.Location), ToolStripDropDownDirection.BelowRight);
+            }
+        }
+
+        private void _nodePriorityText_OnMouseClick(object sender, TreeNodeAdvMouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                priorityMenu.Tag = e.Node;
+                priorityMenu.Show(PointToScreen(e.Location), ToolStripDropDownDirection.BelowRight);
+            }
+        }
+
+        private void BubbleDownDoneActions(TreeNodeAdv tna)
+        {
+            Node node = tna.Tag as Node;
+            Node parentNode = node.Parent;
+            TreeNodeAdv parentTNA = tna.Parent;
+            int newIndex = parentTNA.Children.Count-1;
+
+            foreach (TreeNodeAdv childTNA in parentTNA.Children)
+            {
+                Node childNode = (Node)childTNA.Tag;
+                if (childTNA.Index > tna.Index && childNode.Status == Node.ENodeStatus.Done)
+                {
+                    newIndex = childTNA.Index - 1;
+                    break;
+                }
+            }
+
+            if (node.Index < newIndex)
+            {
+                node.Parent = null;
+                node.SetParent(parentNode, newIndex);
+            }
+        }
+
+        private void BubbleUpNextActions(TreeNodeAdv tna)
+        {
+            Node node = tna.Tag as Node;
+            Node parentNode = node.Parent;
+            TreeNodeAdv parentTNA = tna.Parent;
+            int newIndex = 0;
+
+            foreach (TreeNodeAdv childTNA in parentTNA.Children)
+            {
+                Node childNode = (Node)childTNA.Tag;
+                if (childNode.Status != Node.ENodeStatus.NextAction && childNode.Status != Node.ENodeStatus.Reference)
+                {
+                    newIndex = childTNA.Index;
+                    break;
+                }
+            }
+
+            if (node.Index > newIndex)
+            {
+                node.Parent = null;
+                node.SetParent(parentNode, newIndex);
+            }
+        }
+
+        private void BubbleActionsStatus(TreeNodeAdv tna)
+        {
+            Node node = tna.Tag as Node;
+            Node parentNode = node.Parent;
+            TreeNodeAdv parentTNA = tna.Parent;
+            int nodeStatusPriority = (int)node.Status;
+            int newIndex = tna.Index;
+
+            foreach (TreeNodeAdv childTNA in parentTNA.Children)
+            {
+                Node childNode = (Node)childTNA.Tag;
+                int childNodeStatusPriority = (int)childNode.Status;
+                if ((childTNA.Index > tna.Index && childNodeStatusPriority > nodeStatusPriority) || ((childTNA.Index < tna.Index && childNodeStatusPriority < nodeStatusPriority)))
+                {
+                    newIndex = childTNA.Index;
+                }
+            }
+
+            if (node.Index != newIndex)
+            {
+                node.Parent = null;
+                node.SetParent(parentNode, newIndex);
+            }
+        }
+
+        private void ChangeNodeIcon(TreeNodeAdv tna, Node.ENodeStatus newStatus)
+        {
+            TreeNodeAdv[] temp = new TreeNodeAdv[1];
+            Node.ENodeStatus[] oldStatus = new Node.ENodeStatus[1];
+
+            Node node = (Node)tna.Tag;
+            temp[0] = tna;
+            oldStatus[0] = node.Status;
+            node.Status = newStatus;
+            SetImage(node);
+            if (node.Status == Node.ENodeStatus.Done)
+            {
+                node.CompletedDate = DateTime.Now;
+            }
+            else
+            {
+                node.CompletedDate = DateTime.MinValue;
+                if (node.Status == Node.ENodeStatus.NextAction)
+                {
+                    if (node.BeginDate == DateTime.MinValue)
+                    {
+                        node.BeginDate = DateTime.Now;
+                    }
+                    if (node.Duration != "")
+                    {
+                        node.DueDate = node.BeginDate + node.DurationTimeSpan;
+                    }
+                }
+            }
+
+            CommandPerformed(new EditStatusCommand(this, temp, oldStatus, newStatus));
+            foreach (TreeNodeAdv child in tna.Children)
+            {
+                ChangeNodeIcon(child, newStatus);
+            }
+        }
+
+        private void IconMenuItemClick(Node.ENodeStatus newStatus)
+        {
+            int index = 0;
+            TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
+            Node node;
+            foreach (TreeNodeAdv n in treeViewCurrent.SelectedNodes)
+            {
+                ChangeNodeIcon(n, newStatus);
+                node = (Node)n.Tag;
+                NodeChanged(node);
+                nodes[index] = n;
+                index++;
+            }
+            foreach (TreeNodeAdv nodeAdv in nodes)
+            {
+                Node childNode = (Node)nodeAdv.Tag;
+                if (childNode.Status == Node.ENodeStatus.Done)
+                {
+                    BubbleDownDoneActions(nodeAdv);
+                }
+                else if (childNode.Status == Node.ENodeStatus.NextAction)
+                {
+                    BubbleUpNextActions(nodeAdv);
+                }
+                else
+                {
+                    BubbleActionsStatus(nodeAdv);
+                }
+            }
+            Changed(false);
+        }
+
+        private void nextActionToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            IconMenuItemClick(Node.ENodeStatus.NextAction);
+        }
+
+        private void actionToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            IconMenuItemClick(Node.ENodeStatus.Action);
+        }
+
+        private void onHoldToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            IconMenuItemClick(Node.ENodeStatus.OnHold);
+        }
+
+        private void doneToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            IconMenuItemClick(Node.ENodeStatus.Done);
+            int index = 0;
+            TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
+            Node node;
+            foreach (TreeNodeAdv n in treeViewCurrent.SelectedNodes)
+            {
+                node = (Node)n.Tag;
+                int doneCount = 0;
+
+                foreach (Node childNode in node.Parent.Nodes)
+                {
+                    if (childNode.Status == Node.ENodeStatus.Done)
+                    {
+                        doneCount++;
+                    }
+                }
+                
+                if (doneCount == node.Parent.Nodes.Count)
+                {
+                    TreeNodeAdv tnaTemp = treeViewOutline.FindNodeByTag(node.Parent);
+                    ChangeNodeIcon(tnaTemp, Node.ENodeStatus.Done);
+                    NodeChanged(node.Parent);
+                    nodes[index++] = tnaTemp;
+                }
+            }
+            for (int i = 0; i < index; i++)
+            {
+                BubbleDownDoneActions(nodes[i]);
+            }
+        }
+
+        private void somedToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            IconMenuItemClick(Node.ENodeStatus.Wishlist);
+        }
+
+        private void ChangeNodePriority(TreeNodeAdv tna, Node.EPriority newPriority)
+        {
+            TreeNodeAdv[] temp = new TreeNodeAdv[1];
+            Node.EPriority[] oldStatus = new Node.EPriority[1];
+
+            Node node = (Node)tna.Tag;
+            temp[0] = tna;
+            oldStatus[0] = node.Priority;
+            node.Priority = newPriority;
+            CommandPerformed(new EditPriorityCommand(this, temp, oldStatus, newPriority));
+            foreach (TreeNodeAdv child in tna.Children)
+            {
+                ChangeNodePriority(child, newPriority);
+            }
+        }
+
+        private void BubbleActionsPriority(TreeNodeAdv tna)
+        {
+            Node node = tna.Tag as Node;
+            Node parentNode = node.Parent;
+            TreeNodeAdv parentTNA = tna.Parent;
+            int nodeStatusPriority = (int)node.Priority;
+            int newIndex = tna.Index;
+
+            foreach (TreeNodeAdv childTNA in parentTNA.Children)
+            {
+                Node childNode = (Node)childTNA.Tag;
+                int childNodeStatusPriority = (int)childNode.Priority;
+                if ((childTNA.Index > tna.Index && childNodeStatusPriority > nodeStatusPriority) || ((childTNA.Index < tna.Index && childNodeStatusPriority < nodeStatusPriority)))
+                {
+                    newIndex = childTNA.Index;
+                }
+            }
+
+            if (node.Index != newIndex)
+            {
+                node.Parent = null;
+                node.SetParent(parentNode, newIndex);
+            }
+        }
+
+        private void PriorityMenuItemClick(Node.EPriority newPriority)
+        {
+            int index = 0;
+            TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
+            Node node;
+            foreach (TreeNodeAdv n in treeViewCurrent.SelectedNodes)
+            {
+                ChangeNodePriority(n, newPriority);
+                node = (Node)n.Tag;
+                NodeChanged(node);
+                nodes[index] = n;
+                index++;
+            }
+            Changed(false);
+        }
+
+        private void toolStripMenuItemHighest_Click(object sender, EventArgs e)
+        {
+            PriorityMenuItemClick(Node.EPriority.Highest);
+        }
+
+        private void toolStripMenuItemHigh_Click(object sender, EventArgs e)
+        {
+            PriorityMenuItemClick(Node.EPriority.High);
+        }
+
+        private void toolStripMenuItemMedium_Click(object sender, EventArgs e)
+        {
+            PriorityMenuItemClick(Node.EPriority.Medium);
+        }
+
+        private void toolStripMenuItemLow_Click(object sender, EventArgs e)
+        {
+            PriorityMenuItemClick(Node.EPriority.Low);
+        }
+
+        private void toolStripMenuItemLowest_Click(object sender, EventArgs e)
+        {
+            PriorityMenuItemClick(Node.EPriority.Lowest);
+        }
+        #endregion
+
+        #region tagMenuItemWork
+        private void DropDown_Closing(object sender, ToolStripDropDownClosingEventArgs e)
+        {
+            if (!_tagsCloseBool)
+            {
+                e.Cancel = true;
+                _tagsCloseBool = true;
+            }
+        }
+
+        private void UsersDropDown_Closing(object sender, ToolStripDropDownClosingEventArgs e)
+        {
+            if (!_usersCloseBool)
+            {
+                e.Cancel = true;
+                _usersCloseBool = true;
+            }
+        }
+        #endregion
+
+        #region Element Sync
+        private void toolStripButtonNewAction_Click(object sender, EventArgs e)
+        {
+            if (tabControlMain.SelectedIndex == 0)
+            {
+                newNote(AddNodeCommand.EActionType.EAT_Action);
+            }
+        }
+
+        private void toolStripButtonNewSubAction_Click(object sender, EventArgs e)
+        {
+            if (tabControlMain.SelectedIndex == 0)
+            {
+                newNote(AddNodeCommand.EActionType.EAT_SubAction);
+            }
+        }
+
+        private void toolStripButtonDeleteAction_Click(object sender, EventArgs e)
+        {
+            DeletePressed();
+        }
+
+        private void menuItemDelete_Click(object sender, EventArgs e)
+        {
+            DeletePressed();
+        }
+
+        private void removeStartDateToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            foreach (TreeNodeAdv n in treeViewCurrent.SelectedNodes)
+            {
+                (n.Tag as Node).BeginDate = DateTime.MinValue;
+            }
+            Changed(false);
+            this.Refresh();
+        }
+
+        private void removeDueDateToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            foreach (TreeNodeAdv node in treeViewCurrent.SelectedNodes)
+            {
+                (node.Tag as Node).DueDate = DateTime.MinValue;
+            }
+            Changed(false);
+            this.Refresh();
+        }
+
+        private void editToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            _nodeTextBox.BeginEdit();
+        }
+
+        private void viewTree_MouseClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right)
+            {
+                TreeViewAdv tree = (TreeViewAdv)sender;
+                if (tree.GetNodeAt(e.Location) == null)
+                {
+                    newSubnoteToolStripMenuItem.Enabled = false;
+                    deleteActionToolStripMenuItem.Enabled = false;
+                }
+                else
+                {
+                    newSubnoteToolStripMenuItem.Enabled = true;
+                    deleteActionToolStripMenuItem.Enabled = true;
+                }
+                rightClickMenu.Show(PointToScreen(e.Location), ToolStripDropDownDirection.BelowRight);
+            }
+        }
+
+        private void newNote(AddNodeCommand.EActionType option)
+        {
+            Changed(false);
+            AddNodeCommand newCommand = new AddNodeCommand(this, null, option);
+            newCommand.Do();
+            CommandPerformed(newCommand);
+            this.Refresh();
+        }
+
+        #endregion
+
+        #region Load/Save/New
+
+        private Node FindInboxNode()
+        {
+            foreach (Node node in _model.Nodes)
+            {
+                if (node.Text == "Inbox" && node.Status == Node.ENodeStatus.Reference)
+                {
+                    return node;
+                }
+            }
+            Node inboxNode = new Node("Inbox", Node.ENodeStatus.Reference);
+            _model.Nodes.Insert(0, inboxNode);
+            SetImage(inboxNode);
+            return inboxNode;
+        }
+
+        public void NewNoteInbox(string thoughts, string note, string duration)
+        {
+            Changed(false);
+
+            //Find or Create Node for Inbox
+            Node inboxNode = FindInboxNode();
+            TreeNodeAdv tnaInbox = treeViewOutline.FindNodeByTag(inboxNode);
+            tnaInbox.IsExpanded = true;
+
+            //Create new node for the inbox
+            Node newNode = new Node(thoughts, Node.ENodeStatus.Reference);
+            newNode.Note = note;
+            newNode.Duration = duration;
+            SetImage(newNode);
+            
+            //Add new Node under Inbox node
+            inboxNode.Nodes.Add(newNode);
+            TreeNodeAdv tnaNewNote = treeViewOutline.FindNodeByTag(newNode);
+            SetHeight(newNode, tnaNewNote);
+
+            //Update selected
+            while (treeViewOutline.SelectedNodes.Count > 0)
+            {
+                treeViewOutline.SelectedNodes[0].IsSelected = false;
+            }
+
+            tnaNewNote.IsSelected = true;
+            treeViewOutline.ScrollTo(tnaNewNote);
+        }
+
+        private void deleteActionToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            DeletePressed();
+        }
+        #endregion
+    }
+}
