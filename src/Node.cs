@@ -151,10 +151,10 @@ namespace Aga.Controls.Tree
 			return string.Join( ", ", ( list ?? "" ).Split( new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries ) );
 		}
 
-		/// <summary>Past its due day and not done.</summary>
+		/// <summary>Past its due day.</summary>
 		public bool Overdue
 		{
-			get { return DueDate != DateTime.MinValue && DueDate.Date < DateTime.Today && Status != ENodeStatus.Done; }
+			get { return DueDate != DateTime.MinValue && DueDate.Date < DateTime.Today; }
 		}
 
 		/// <summary>

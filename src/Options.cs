@@ -132,7 +132,7 @@ namespace Todo
 			// The timer is turned off and on again so that it starts a fresh countdown with the
 			// new interval.
 			_todo.timerAutoSave.Enabled = false;
-			_todo.timerAutoSave.Interval = Utility.Settings.AutosaveInterval;
+			_todo.timerAutoSave.Interval = Utility.Settings.AutosaveInterval * 60 * 1000;
 			_todo.timerAutoSave.Enabled = true;
 		}
 

@@ -455,7 +455,7 @@ namespace Todo
 
         private void saveToolStripMenuSave_Click(object sender, EventArgs e)
         {
-
+            Save();
         }
 
         private void Changed(bool justSaved)
@@ -508,7 +508,20 @@ namespace Todo
 
         private void undoToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (_undo.Count == 0) return;
+            Command c = _undo.Pop();
+            c.Undo();
+            _redo.Push(c);
+            UndoneOrRedone(c);
+        }
 
+        private void UndoneOrRedone(Command c)
+        {
+            FollowUpCommand(c);
+            CheckUndoRedo();
+            // The file is clean again when the newest command is the one it was saved at.
+            Changed(_undo.Count == 0 ? _neverSaved : _undo.Peek().SavePoint);
+            this.Refresh();
         }
 
         private void FollowUpCommand(Command c)
@@ -564,7 +577,11 @@ namespace Todo
 
         private void redoToolStripMenuItem_Click(object sender, EventArgs e)
         {
-
+            if (_redo.Count == 0) return;
+            Command c = _redo.Pop();
+            c.Redo();
+            _undo.Push(c);
+            UndoneOrRedone(c);
         }
 
         private void DropDown_Opening(object sender, System.ComponentModel.CancelEventArgs e)

@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Collections;
 using System.Xml.Serialization;
-using Components;
 using Aga.Controls.Tree;
 using MRUSample;
 
@@ -67,7 +66,7 @@ namespace Todo
                     index++;
                 }
 
-                CommandPerformed(new EditTagsCommand(this, nodes, oldUsers, newUsers));
+                CommandPerformed(new EditTagsCommand(this, nodes, oldUsers, newUsers, true));
             }
         }
 
@@ -486,7 +485,7 @@ namespace Todo
             int index = 0;
             TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
             Node node;
-            foreach (TreeNodeAdv n in treeViewCurrent.SelectedNodes)
+            foreach (TreeNodeAdv n in OutlineRows(treeViewCurrent.SelectedNodes))
             {
                 ChangeNodeIcon(n, newStatus);
                 node = (Node)n.Tag;
@@ -612,7 +611,7 @@ namespace Todo
             int index = 0;
             TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
             Node node;
-            foreach (TreeNodeAdv n in treeViewCurrent.SelectedNodes)
+            foreach (TreeNodeAdv n in OutlineRows(treeViewCurrent.SelectedNodes))
             {
                 ChangeNodePriority(n, newPriority);
                 node = (Node)n.Tag;

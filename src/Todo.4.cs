@@ -257,7 +257,7 @@ namespace Todo
             timerAutoSave.Interval = Utility.Settings.AutosaveInterval * 60 * 1000;  // x minutes
 
             // panel1 should be whatever REMAINS after we set panel2 to the right height
-            int height = (splitContainerMain.Parent.Height - this.Panel2Height);
+            int height = (splitContainerMain.Height - this.Panel2Height);
 
             // set the distance so that panel2 will be as tall as we remembered from the last time we opened
             splitContainerMain.SplitterDistance = height;
@@ -805,6 +805,14 @@ namespace Todo
 
         private void optionsToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (_options == null)
+            {
+                _options = new Options(this);
+                _options.Disposed += new EventHandler(_options_Disposed);
+                _options._hideActionsCheckBox.CheckedChanged += new EventHandler(_hideActionsCheckBox_CheckedChanged);
+                _options.Show();
+            }
+            _options.Activate();
         }
 
 
@@ -831,6 +839,7 @@ namespace Todo
 
         private void exitToolStripMenuItem1_Click(object sender, EventArgs e)
         {
+            systemTrayRightClickExit_Click(sender, e);
         }
 
         // edit box for the tags
@@ -843,7 +852,7 @@ namespace Todo
         void _nodeTextBox_LabelChanging(object sender, LabelEventArgs e)
         {
             Changed(false);
-            CommandPerformed(new EditLabelCommand(this, e.Node, e.OldLabel, e.NewLabel));
+            CommandPerformed(new EditLabelCommand(this, e.Node, e.OldLabel, e.NewLabel, ((NodeControl)sender).DataPropertyName));
         }
 
         private void treeView_KeyUp(object sender, KeyEventArgs e)
@@ -916,7 +925,7 @@ namespace Todo
             // only allow delete when not editing (although doesn't it work even while editing?)
             if (ConfirmDeletes(true))
             {
-                CommandPerformed(new DeleteNodeCommand(this));
+                CommandPerformed(new DeleteNodeCommand(this, OutlineRows(treeViewCurrent.SelectedNodes)));
 
                 while (treeViewCurrent.SelectedNodes.Count > 0)
                 {
@@ -995,10 +1004,20 @@ namespace Todo
 
         private void donateToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            try
+            {
+                System.Diagnostics.Process.Start(urlGTDTodo);
+            }
+            catch (Exception ee)
+            {
+                Console.WriteLine(ee.Message);
+            }
         }
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            string version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            MessageBox.Show("GTDTodo\nVersion " + version, "About GTDTodo", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         // Function for appending the file name to the window title

@@ -15,7 +15,6 @@ using System.Reflection;
 using System.Net;
 using Aga.Controls.Tree;
 using Aga.Controls.Tree.NodeControls;
-using Aga.Controls.TreeData;
 
 namespace Todo
 {

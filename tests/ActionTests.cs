@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Aga.Controls.Tree;
+using Xunit;
+
+namespace Todo.Tests
+{
+    public class ActionTests
+    {
+        [Fact]
+        public void StatusChangesFollowChildrenOrderAndUndo()
+        {
+            Todo todo = App.Start(App.Write(App.Note("A", "action", App.Note("A1", "action") + App.Note("A2", "action")) + App.Note("B", "action") + App.Note("C", "done")));
+            Node a = App.Find(todo, "A");
+            App.Select(todo.treeViewOutline, a);
+            App.Click(todo, "onHoldToolStripMenuItem_Click");
+            Assert.All(new[] { a, a.Nodes[0], a.Nodes[1] }, n => Assert.Equal(Node.ENodeStatus.Hold, n.Status));
+            Assert.Equal("BAC", string.Concat(todo._model.Nodes.Select(n => n.Text)));
+
+            App.Click(todo, "doneToolStripMenuItem_Click");
+            Assert.Equal(Node.ENodeStatus.Done, a.Status);
+            Assert.NotEqual(DateTime.MinValue, a.CompletedDate);
+            Assert.Same(App.Field<System.Drawing.Image>(todo, "done"), a.Image);
+
+            App.Select(todo.treeViewOutline, App.Find(todo, "B"));
+            App.Click(todo, "nextActionToolStripMenuItem_Click");
+            Assert.Equal(0, App.Find(todo, "B").Index);
+
+            App.Click(todo, "undoToolStripMenuItem_Click");
+            Assert.Equal(Node.ENodeStatus.Action, App.Find(todo, "B").Status);
+            Assert.Same(App.Field<System.Drawing.Image>(todo, "action"), App.Find(todo, "B").Image);
+        }
+
+        [Fact]
+        public void MarkingTheLastChildDoneMarksTheParentDone()
+        {
+            Todo todo = App.Start(App.Write(App.Note("P", "action", App.Note("P1", "done") + App.Note("P2", "action")) + App.Note("Q", "action")));
+            App.Select(todo.treeViewOutline, App.Find(todo, "P2"));
+            App.Click(todo, "doneToolStripMenuItem_Click");
+            Assert.Equal(Node.ENodeStatus.Done, App.Find(todo, "P").Status);
+            Assert.Equal("QP", string.Concat(todo._model.Nodes.Select(n => n.Text)));
+        }
+
+        [Fact]
+        public void PriorityAndDatesAreSetOnTheSelectionAndUndone()
+        {
+            Todo todo = App.Start(App.Write(App.Note("A", "action") + App.Note("B", "action")));
+            Node a = App.Find(todo, "A"), b = App.Find(todo, "B");
+            App.Select(todo.treeViewOutline, a, b);
+            App.Click(todo, "toolStripMenuItemHighest_Click");
+            Assert.Equal(Node.EPriority.Highest, b.Priority);
+
+            App.Call(todo, "_dueDate_OnMouseClick", null, new TreeNodeAdvMouseEventArgsProxy().Make(todo.treeViewOutline.FindNodeByTag(a)));
+            NodeDateTimePicker pick = App.Field<NodeDateTimePicker>(todo, "_duePick");
+            DateTime day = DateTime.Today.AddDays(-2);
+            App.Call(todo, "DueCalendar_DateSelected", pick.Calendar, new DateRangeEventArgs(day, day));
+            Assert.Equal(day.AddHours(pick.TimePicker.Value.Hour), a.DueDate);
+            Assert.True(a.Overdue);
+            Assert.True(pick.IsDisposed);
+
+            App.Click(todo, "undoToolStripMenuItem_Click");
+            Assert.Equal(DateTime.MinValue, b.DueDate);
+            App.Click(todo, "undoToolStripMenuItem_Click");
+            Assert.Equal(Node.EPriority.Medium, a.Priority);
+        }
+
+        [Fact]
+        public void ActionsAreHiddenUntilTheirStartDateWhenAsked()
+        {
+            Todo todo = App.Start(App.Write(App.Note("Later", "action", "", "<BeginDate>" + DateTime.Today.AddDays(3) + "</BeginDate>") + App.Note("Now", "action")));
+            Utility.Settings.HideActionsUntilStartDate = true;
+            App.Call(todo, "_hideActionsCheckBox_CheckedChanged", null, EventArgs.Empty);
+            Assert.Equal(0, todo.treeViewOutline.FindNodeByTag(App.Find(todo, "Later")).Height);
+            Assert.NotEqual(0, todo.treeViewOutline.FindNodeByTag(App.Find(todo, "Now")).Height);
+        }
+
+        [Fact]
+        public void DurationKeepsOnlyANumberAndAUnit()
+        {
+            Node n = new Node("A", Node.ENodeStatus.Next);
+            n.Duration = "2d";
+            n.Duration = "x";
+            Assert.Equal("2d", n.Duration);
+            Assert.Equal(TimeSpan.FromDays(2), n.DurationTimeSpan);
+            n.Duration = "90m";
+            Assert.Equal(TimeSpan.FromMinutes(90), n.DurationTimeSpan);
+        }
+    }
+}
