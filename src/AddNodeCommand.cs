@@ -1,9 +1,9 @@
 /*
  * Adds a new action after or under each selected tree node, or at the root when nothing is
  * selected, and can undo and redo that. Do builds the nodes, records their view nodes in
- * _addedNodes and registers them with next actions. Undo detaches them, and Redo simply runs Do
- * again, so each redo makes fresh Node objects. The _done flag forces strict alternation and
- * throws otherwise.
+ * _addedNodes and registers them with next actions. Undo detaches them, and Redo runs Do again,
+ * which puts the same Node objects back, so later commands that hold them still find them. The
+ * _done flag forces strict alternation and throws otherwise.
  */
 using System;
 using Aga.Controls.Tree;
@@ -74,6 +74,20 @@ namespace Todo
 			Do();
 		}
 
+		/// <summary>The node added at place i the last time, or a new one the first time.</summary>
+		private Node NewNode( TreeNodeAdv[] previous, int i )
+		{
+			if ( previous != null )
+			{
+				return (Node) previous[ i ].Tag;
+			}
+			if ( _originalNode != null )
+			{
+				return new Node( _originalNode, false );
+			}
+			return new Node( "New Action.", Node.ENodeStatus.ENS_Planned );
+		}
+
 		public void Do()
 		{
 			if ( _done )
@@ -86,21 +100,14 @@ namespace Todo
 			if ( _selectedNodes.Count > 0 )
 			{
 				int i = 0;
+				TreeNodeAdv[] previous = _addedNodes;
 				_addedNodes = new TreeNodeAdv[ _selectedNodes.Count ];
 				TreeNodeAdv last = null;
 
 				foreach ( TreeNodeAdv tna in _selectedNodes )
 				{
 					Node n = (Node) tna.Tag;
-					Node newNode;
-					if ( _originalNode != null )
-					{
-						newNode = new Node( _originalNode, false);
-					}
-					else
-					{
-						newNode = new Node( "New Action.", Node.ENodeStatus.ENS_Planned );
-					}
+					Node newNode = NewNode( previous, i );
 
 					_todo.SetImage( newNode );
 
@@ -154,15 +161,7 @@ namespace Todo
 			}
 			else
 			{
-				Node newNode;
-				if ( _originalNode != null )
-				{
-					newNode = new Node( _originalNode, false );
-				}
-				else
-				{
-					newNode = new Node( "New Action.", Node.ENodeStatus.ENS_Planned );
-				}
+				Node newNode = NewNode( _addedNodes, 0 );
 				_todo.SetImage( newNode );
 				// With no selection, the node goes to the end of the model's root list and is
 				// always selected and put into text editing.

@@ -20,6 +20,7 @@ namespace Todo
             bool success = true;
             string userPath = System.Environment.GetFolderPath(
                 System.Environment.SpecialFolder.LocalApplicationData);
+            System.IO.Directory.CreateDirectory(userPath);
 
             Settings.NotesFile = userPath + @"\" + Settings.FILE_PATH_SETTING;
             XmlTextWriter writer = new XmlTextWriter(Settings.NotesFile,

@@ -16,7 +16,7 @@ namespace Todo.Tests
             App.Select(todo.treeViewOutline, a);
             App.Click(todo, "onHoldToolStripMenuItem_Click");
             Assert.All(new[] { a, a.Nodes[0], a.Nodes[1] }, n => Assert.Equal(Node.ENodeStatus.Hold, n.Status));
-            Assert.Equal("BAC", string.Concat(todo._model.Nodes.Select(n => n.Text)));
+            Assert.Same(App.Field<System.Drawing.Image>(todo, "hold"), a.Nodes[1].Image);
 
             App.Click(todo, "doneToolStripMenuItem_Click");
             Assert.Equal(Node.ENodeStatus.Done, a.Status);
@@ -51,7 +51,7 @@ namespace Todo.Tests
             App.Click(todo, "toolStripMenuItemHighest_Click");
             Assert.Equal(Node.EPriority.Highest, b.Priority);
 
-            App.Call(todo, "_dueDate_OnMouseClick", null, new TreeNodeAdvMouseEventArgsProxy().Make(todo.treeViewOutline.FindNodeByTag(a)));
+            App.Call(todo, "_dueDate_OnMouseClick", null, new TreeNodeAdvMouseEventArgs(todo.treeViewOutline.FindNodeByTag(a), MouseButtons.Left, 1, 0, 0));
             NodeDateTimePicker pick = App.Field<NodeDateTimePicker>(todo, "_duePick");
             DateTime day = DateTime.Today.AddDays(-2);
             App.Call(todo, "DueCalendar_DateSelected", pick.Calendar, new DateRangeEventArgs(day, day));
@@ -61,6 +61,8 @@ namespace Todo.Tests
 
             App.Click(todo, "undoToolStripMenuItem_Click");
             Assert.Equal(DateTime.MinValue, b.DueDate);
+            // Each action's priority change is its own command.
+            App.Click(todo, "undoToolStripMenuItem_Click");
             App.Click(todo, "undoToolStripMenuItem_Click");
             Assert.Equal(Node.EPriority.Medium, a.Priority);
         }

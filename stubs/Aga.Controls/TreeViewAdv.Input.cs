@@ -153,6 +153,12 @@ namespace Aga.Controls.Tree
 
 		protected override void OnMouseClick( MouseEventArgs e )
 		{
+			// Some runtimes report the click before the button-up: settle the selection first.
+			if ( _pendingSelect != null && e.Button == MouseButtons.Left )
+			{
+				SelectOnly( _pendingSelect );
+				_pendingSelect = null;
+			}
 			TreeNodeAdv node = GetNodeAt( e.Location );
 			NodeControl control = GetControlAt( node, e.Location );
 			if ( control != null )
