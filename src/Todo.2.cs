@@ -461,6 +461,7 @@ namespace Todo
 
         private void Changed(bool justSaved)
         {
+            treeViewCurrent.Invalidate();
             treeViewNextActionsSorted = false;
             SortNextActions();
             if (!justSaved)

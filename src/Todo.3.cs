@@ -155,6 +155,11 @@ namespace Todo
                     {
                         previousNode = dropNode.NextNode;
                     }
+                    // Dropping after an action that is itself dragged means after the next one that is not.
+                    while (previousNode != null && Array.Exists(nodes, t => t.Tag == previousNode))
+                    {
+                        previousNode = previousNode.NextNode;
+                    }
 
                     int previousIndex = -1;
                     previousIndex = parentNode.Nodes.IndexOf(previousNode);
@@ -164,7 +169,7 @@ namespace Todo
                         Node newNode = n.Tag as Node;
                         if (!TopInboxNode(newNode))
                         {
-                            if (previousIndex == -1 || !TopInboxNode((Node)parentNode.Nodes[previousIndex]))
+                            if (!TopInboxNode(previousNode))
                             {
                                 if (newNode != parentNode && !newNode.Contains(parentNode))
                                 {
@@ -178,12 +183,14 @@ namespace Todo
                         }
                     }
 
+                    // The place is found once the dragged actions are out, so their going does not shift it.
+                    previousIndex = parentNode.Nodes.IndexOf(previousNode);
                     foreach (TreeNodeAdv n in nodes)
                     {
                         Node newNode = n.Tag as Node;
                         if (!TopInboxNode(newNode))
                         {
-                            if (previousIndex == -1 || !TopInboxNode((Node)parentNode.Nodes[previousIndex]))
+                            if (!TopInboxNode(previousNode))
                             {
                                 if (newNode != parentNode && !newNode.Contains(parentNode))
                                 {
@@ -735,7 +742,7 @@ namespace Todo
                     newSubnoteToolStripMenuItem.Enabled = true;
                     deleteActionToolStripMenuItem.Enabled = true;
                 }
-                rightClickMenu.Show(PointToScreen(e.Location), ToolStripDropDownDirection.BelowRight);
+                rightClickMenu.Show(tree.PointToScreen(e.Location), ToolStripDropDownDirection.BelowRight);
             }
         }
 

@@ -1024,7 +1024,7 @@ namespace Todo
         private void AppendFileNameToTitle(string fileName)
         {
             string str;
-            str = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+            str = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
             this.Text = "GTDTodo - " + str;
         }
 

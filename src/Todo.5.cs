@@ -10,6 +10,7 @@ namespace Todo
     public partial class Todo : Form, MRUSample.IMRUClient
     {
         private int _panel2Expanded = 150;
+        private DateTime _reloadAsked;
 
         /// <summary>The update site's base address, a setting so that it can point anywhere.</summary>
         private string urlGTDTodo

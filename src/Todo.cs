@@ -265,6 +265,7 @@ namespace Todo
                                                 string message = string.Format("Xml File Version is {0} while {1} is needed", ver, verProject);
                                                 MessageBox.Show(message, "Invalid Data", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                                 mruManager.Remove(Utility.Settings.NotesFile);
+                                                this.treeViewOutline.EndUpdate();
                                                 return false;
                                             }
                                             break;
@@ -471,17 +472,17 @@ namespace Todo
 		{
 			if (e.ChangeType == WatcherChangeTypes.Changed)
 			{
-				// For unkown reason the file was changed event raised twice with one modification for some machines
-				file_changed_number++;
-
-				if ((file_changed_number & 1) == 1)
+				// One modification can raise the event more than once: ask once for the changes of two seconds.
+				if (DateTime.Now - _reloadAsked > TimeSpan.FromSeconds(2))
 				{
+					_reloadAsked = DateTime.Now;
 					string message = string.Format("'{0}' is modified by other applications\nReload it?", e.FullPath);
 					DialogResult result = MessageBox.Show(message, "GTDTodo", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 					if (result == DialogResult.Yes)
 					{
 						OpenFile(Utility.Settings.NotesFile, false);
 					}
+					_reloadAsked = DateTime.Now;
 				}
 			}
 		}

@@ -1,8 +1,8 @@
 /*
  * Stands in for the tree-grid library's node: the tree part of Node (Text, Image, Parent, Nodes,
  * sibling and index helpers). The organiser's part, with all constructors, is src/Node.cs.
- * Changes of structure are reported to the model the node belongs to; changes of Text or Image
- * repaint the trees that show the node.
+ * Changes of structure are reported to the model the node belongs to and to the trees showing
+ * list models; changes of Text or Image repaint the trees that show the node.
  */
 using System.Collections.ObjectModel;
 using System.Drawing;
@@ -121,6 +121,20 @@ namespace Aga.Controls.Tree
 			}
 		}
 
+		/// <summary>True when the node's parents lead up to a model's root.</summary>
+		internal bool IsInModel
+		{
+			get
+			{
+				Node n = this;
+				while ( n._parent != null )
+				{
+					n = n._parent;
+				}
+				return n._model != null;
+			}
+		}
+
 		/// <summary>Tells the model this node is in (through its root) that its structure changed.</summary>
 		internal void NotifyStructure()
 		{
@@ -133,6 +147,8 @@ namespace Aga.Controls.Tree
 			{
 				n._model.OnStructureChanged();
 			}
+			// A list showing this node may have to drop or take back its row.
+			TreeViewAdv.ListsChanged();
 		}
 
 		/// <summary>

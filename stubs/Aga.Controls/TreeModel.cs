@@ -1,8 +1,9 @@
 /*
  * Stands in for the tree-grid library's model: a hidden root Node whose Nodes are the top-level
  * nodes. An outline model owns its nodes (adding sets their Parent); a list model only holds
- * references to nodes that live in another model. Also holds the small shared types of the tree
- * view (drop position, selection mode, tooltip provider, column, mouse event arguments).
+ * references to nodes that live in another model, and shows only those still in one. Also
+ * holds the small shared types of the tree view (drop position, selection mode, tooltip
+ * provider, column, mouse event arguments).
  */
 using System;
 using System.Collections.ObjectModel;

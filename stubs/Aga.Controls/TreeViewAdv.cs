@@ -243,6 +243,11 @@ namespace Aga.Controls.Tree
 			List<TreeNodeAdv> children = new List<TreeNodeAdv>( node.Nodes.Count );
 			foreach ( Node child in node.Nodes )
 			{
+				if ( flat && !child.IsInModel )
+				{
+					// A listed node taken out of its outline (mid-move or deleted) has no row.
+					continue;
+				}
 				TreeNodeAdv c;
 				if ( !_map.TryGetValue( child, out c ) )
 				{
@@ -269,6 +274,19 @@ namespace Aga.Controls.Tree
 				}
 			}
 			tna.SetChildren( children );
+		}
+
+		/// <summary>Marks the trees showing list models for a rebuild: a node they list may have left its outline or come back.</summary>
+		internal static void ListsChanged()
+		{
+			foreach ( TreeViewAdv tree in AllTrees )
+			{
+				if ( tree._model != null && tree._model.IsList && !tree._dirty )
+				{
+					tree._dirty = true;
+					tree.Repaint();
+				}
+			}
 		}
 
 		private static void AddAll( TreeNodeAdv parent, List<TreeNodeAdv> all )
