@@ -10,15 +10,18 @@ namespace Aga.Controls.Tree
 {
 	public partial class Node
 	{
-		/// <summary>One status under several names; siblings are ordered by this value.</summary>
+		/// <summary>
+		/// One status under several names. Siblings are ordered from the highest value down, as
+		/// priorities are: inbox, next actions, actions, on hold, someday, done.
+		/// </summary>
 		public enum ENodeStatus
 		{
-			Inbox = 0, Reference = 0,
-			Next = 1, NextAction = 1, InProgress = 1,
-			Action = 2, ENS_Planned = 2, WaitingInProgress = 2,
-			Hold = 3, OnHold = 3, Waiting = 3,
-			Someday = 4, Wishlist = 4, WaitingNotStarted = 4,
-			Done = 5
+			Inbox = 5, Reference = 5,
+			Next = 4, NextAction = 4, InProgress = 4,
+			Action = 3, ENS_Planned = 3, WaitingInProgress = 3,
+			Hold = 2, OnHold = 2, Waiting = 2,
+			Someday = 1, Wishlist = 1, WaitingNotStarted = 1,
+			Done = 0
 		}
 
 		public enum EPriority

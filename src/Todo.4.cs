@@ -513,7 +513,7 @@ namespace Todo
 
                 if (tabControlMain.SelectedIndex == 0)
                 {
-                    _model.Nodes.Remove(_noNode);
+                    _noNodeHome.Nodes.Add(_noNode);
                 }
                 else if (tabControlMain.SelectedIndex == 1)
                 {

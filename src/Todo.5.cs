@@ -170,10 +170,15 @@ namespace Todo
             _nextactionsList.Sort(delegate (Node a, Node b) { return string.CompareOrdinal(a.SortScore, b.SortScore); });
 
             treeViewNextActions.BeginUpdate();
+            bool noMatch = _modelNextActions.Nodes.Contains(_noNode);
             _modelNextActions.Nodes.Clear();
             foreach (Node n in _nextactionsList)
             {
                 _modelNextActions.Nodes.Add(n);
+            }
+            if (noMatch)
+            {
+                _modelNextActions.Nodes.Add(_noNode);
             }
             foreach (TreeNodeAdv tna in treeViewNextActions.Root.Children)
             {
@@ -188,6 +193,7 @@ namespace Todo
             treeViewCurrent = tabControlMain.SelectedIndex == 0 ? treeViewOutline : treeViewNextActions;
             SortNextActions();
             Refilter(false);
+            treeView_SelectionChanged(treeViewCurrent, EventArgs.Empty);
         }
 
         #endregion
@@ -288,6 +294,7 @@ namespace Todo
             if (tree != treeViewCurrent) return;
             Node n = tree.SelectedNode == null ? null : tree.SelectedNode.Tag as Node;
             treeViewPreviousSelectedNode = n;
+            errorProviderTime.SetError(textBoxDuration, "");
             textBoxNote.Text = n == null ? "" : n.Note;
             listViewLog.Items.Clear();
             if (n != null && n.LogHistory != null)

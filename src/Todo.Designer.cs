@@ -163,6 +163,8 @@ namespace Todo
         private System.Drawing.Image someday;
         private System.Drawing.Image inbox;
         private Aga.Controls.Tree.Node _noNode;
+        /// <summary>Where the no-match row stays while no tree shows it, so that it always has a parent.</summary>
+        private Aga.Controls.Tree.TreeModel _noNodeHome;
         private bool _neverSaved;
         private System.Collections.ArrayList _copiedNodes;
         private System.IO.FileSystemWatcher fileChangeWatcher;
@@ -184,6 +186,10 @@ namespace Todo
             _nextactionsList = new System.Collections.Generic.List<Aga.Controls.Tree.Node>();
             _noNode = new Aga.Controls.Tree.Node("No actions match.", Aga.Controls.Tree.Node.ENodeStatus.Action);
             _neverSaved = true;
+            _tagsCloseBool = true;
+            _usersCloseBool = true;
+            _noNodeHome = new Aga.Controls.Tree.TreeModel();
+            _noNodeHome.Nodes.Add(_noNode);
 
             InitializeComponent();
 

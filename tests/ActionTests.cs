@@ -17,6 +17,7 @@ namespace Todo.Tests
             App.Click(todo, "onHoldToolStripMenuItem_Click");
             Assert.All(new[] { a, a.Nodes[0], a.Nodes[1] }, n => Assert.Equal(Node.ENodeStatus.Hold, n.Status));
             Assert.Same(App.Field<System.Drawing.Image>(todo, "hold"), a.Nodes[1].Image);
+            Assert.Equal("BAC", string.Concat(todo._model.Nodes.Select(n => n.Text)));
 
             App.Click(todo, "doneToolStripMenuItem_Click");
             Assert.Equal(Node.ENodeStatus.Done, a.Status);

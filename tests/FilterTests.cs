@@ -116,6 +116,13 @@ namespace Todo.Tests
             Assert.DoesNotContain(none, todo._model.Nodes);
             Assert.True(todo.treeViewOutline.Enabled);
             Assert.Equal("ABCDE", Shown(todo));
+
+            App.Field<TabControl>(todo, "tabControlMain").SelectedIndex = 1;
+            App.Call(todo, "tabControlMain_SelectedIndexChanged", null, EventArgs.Empty);
+            find.Text = "zzz";
+            App.Call(todo, "_textboxFind_KeyUp", find, new KeyEventArgs(Keys.Z));
+            Assert.Contains(none, todo._modelNextActions.Nodes);
+            Assert.False(todo.treeViewNextActions.Enabled);
         }
     }
 }
