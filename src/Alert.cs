@@ -23,7 +23,7 @@ namespace Todo
 			// This needs a node whose Tag is a Node with a parent. The strings are snapshots and
 			// do not follow later edits.
 			_parentText = _n.Parent.Text;
-			_dueOn = "Due on " + _n.DueDate.ToLongDateString();
+			_dueOn = _n.DueDate == DateTime.MinValue ? "Starts on " + _n.BeginDate.ToLongDateString() : "Due on " + _n.DueDate.ToLongDateString();
 		}
 
 		public Alert( string text, string parentText, string dueOn )

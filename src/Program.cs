@@ -32,12 +32,38 @@ namespace Todo
 
 		public static bool AlreadyRunning()
 		{
-			string CurrentProcessName = Process.GetCurrentProcess().ProcessName;
-			Process[] processes = Process.GetProcessesByName( CurrentProcessName );
-            
-			// The current process is in this list, so a count above one means another copy is
-			// running.
-			return processes.Length > 1;					
+			Process current = Process.GetCurrentProcess();
+			string CurrentProcessName = current.ProcessName;
+			foreach ( Process p in Process.GetProcesses() )
+			{
+				if ( p.Id != current.Id && ( p.ProcessName == CurrentProcessName || RunsProgram( p, CurrentProcessName ) ) )
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Under Mono another copy is named after the runtime: it is found by the program file in
+		/// its command line.
+		/// </summary>
+		private static bool RunsProgram( Process p, string name )
+		{
+			try
+			{
+				foreach ( string arg in System.IO.File.ReadAllText( "/proc/" + p.Id + "/cmdline" ).Split( '\0' ) )
+				{
+					if ( arg.EndsWith( ".exe", StringComparison.OrdinalIgnoreCase ) && System.IO.Path.GetFileNameWithoutExtension( arg ) == name )
+					{
+						return true;
+					}
+				}
+			}
+			catch ( Exception )
+			{
+			}
+			return false;
 		}
 	}
     

@@ -236,15 +236,16 @@ namespace Todo
         {
             if (e.Button == MouseButtons.Left)
             {
-                if (WindowState != FormWindowState.Minimized)
+                // a window hidden from the taskbar is in the tray, whatever its state says
+                if (WindowState != FormWindowState.Minimized && ShowInTaskbar)
                 {
                     // minimize here
                     WindowState = FormWindowState.Minimized;
                 }
                 else
                 {
-                    ShowInTaskbar = true; // if true, the window doesn't minimize right
                     WindowState = FormWindowState.Normal;
+                    ShowInTaskbar = true; // after Normal, so that Todo_Resize does not hide it again
                     Activate();  //abring back to foreground and activates it.
                 }
             }
@@ -293,7 +294,14 @@ namespace Todo
                 }
             }
 
-            // save off MRU list and last file viewed
+            // save off the window's place, MRU list and last file viewed
+            if (WindowState == FormWindowState.Normal && ShowInTaskbar)
+            {
+                Utility.Settings.Top = Top;
+                Utility.Settings.Left = Left;
+                Utility.Settings.Width = Width;
+                Utility.Settings.Height = Height;
+            }
             Utility.Settings.Save();
 
             // Need to loop back to user_close if there are unsaved changes, else close application completely
@@ -991,8 +999,8 @@ namespace Todo
 
         private void systemTrayRightClickOpen_Click(object sender, EventArgs e)
         {
-            ShowInTaskbar = true;
             WindowState = FormWindowState.Normal;
+            ShowInTaskbar = true;
             Activate();
         }
 

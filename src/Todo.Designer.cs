@@ -219,6 +219,9 @@ namespace Todo
             if (disposing && (components != null))
             {
                 components.Dispose();
+                // The tray icon is not always kept by the container: left to its finalizer, it
+                // leaves the tray after the display connection has gone.
+                _systemTrayIcon.Dispose();
             }
             base.Dispose(disposing);
         }
