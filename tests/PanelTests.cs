@@ -84,7 +84,7 @@ namespace Todo.Tests
             Assert.Equal(2, alerts(true, false));
             Assert.Equal(3, alerts(true, true));
             Utility.Settings.ShowAlertsOnStartup = false;
-            Assert.Equal(0, App.Field<AlertIcon>(new Todo(), "_alertIcon").Alerts.Count);
+            Assert.Empty(App.Field<AlertIcon>(new Todo(), "_alertIcon").Alerts);
 
             Utility.Settings.DeleteDoneActions = 7;
             Utility.Settings.ConfirmOnDelete = false;
