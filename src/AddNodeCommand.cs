@@ -71,7 +71,7 @@ namespace Todo
 				throw new Exception();
 			}
 
-			Do();
+			Do( false );
 		}
 
 		/// <summary>The node added at place i the last time, or a new one the first time.</summary>
@@ -88,7 +88,8 @@ namespace Todo
 			return new Node( "New Action.", Node.ENodeStatus.ENS_Planned );
 		}
 
-		public void Do()
+		/// <summary>Adds the nodes; the first time (edit true) a single new node is put into text editing.</summary>
+		public void Do( bool edit = true )
 		{
 			if ( _done )
 			{
@@ -156,7 +157,7 @@ namespace Todo
 					}
 					last.IsSelected = true;
 					_todo.treeViewOutline.ScrollTo( last );
-					_todo._nodeTextBox.BeginEdit();
+					if ( edit ) _todo._nodeTextBox.BeginEdit();
 				}
 			}
 			else
@@ -178,7 +179,7 @@ namespace Todo
 				}
 				last.IsSelected = true;
 				_todo.treeViewOutline.ScrollTo( last );
-				_todo._nodeTextBox.BeginEdit();
+				if ( edit ) _todo._nodeTextBox.BeginEdit();
 
 				_addedNodes = new TreeNodeAdv[ 1 ];
 				_addedNodes[ 0 ] = last;

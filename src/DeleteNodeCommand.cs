@@ -67,10 +67,16 @@ namespace Todo
 
 		public override void Undo()
 		{
-			// Nodes go back in array order at their original indexes. For example, siblings A B C
-			// D E with B and D deleted leave A C E; inserting B at 1 and then D at 3 gives A B C D
-			// E again.
-			for ( int i = 0; i < _deletedNodeParents.Length; i++ )
+			// Nodes go back lowest original index first, whatever order they were selected in. For
+			// example, siblings A B C D E with B and D deleted leave A C E; inserting B at 1 and
+			// then D at 3 gives A B C D E again.
+			int[] order = new int[ _indexs.Length ];
+			for ( int k = 0; k < order.Length; k++ )
+			{
+				order[ k ] = k;
+			}
+			Array.Sort( (int[]) _indexs.Clone(), order );
+			foreach ( int i in order )
 			{
 				Node n = (Node) _deletedNodes[ i ].Tag;
 				// A parent with no Tag means the node sat at the top level, so it goes back into

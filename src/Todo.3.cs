@@ -234,6 +234,7 @@ namespace Todo
                 _isPopped = true;
                 _duePick.Location = PointToScreen(e.Location);
                 _duePick.Show();
+                _duePick.Activate();
             }
         }
 
@@ -281,7 +282,7 @@ namespace Todo
                 node.DueDate = node.DueDate.AddHours(_duePick.TimePicker.Value.Hour);
             }
 
-            CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start, false));
+            CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start.AddHours(_duePick.TimePicker.Value.Hour), false));
 
             Changed(false);
 
@@ -300,6 +301,7 @@ namespace Todo
                 _isPopped = true;
                 _beginPick.Location = PointToScreen(e.Location);
                 _beginPick.Show();
+                _beginPick.Activate();
             }
         }
 
@@ -346,7 +348,7 @@ namespace Todo
                 SetImage(node);
             }
 
-            CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start, true));
+            CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start.AddHours(_beginPick.TimePicker.Value.Hour), true));
 
             Changed(false);
 
@@ -553,7 +555,8 @@ namespace Todo
                     }
                 }
                 
-                if (doneCount == node.Parent.Nodes.Count)
+                // top-level actions have the model's hidden root as parent, which has no row
+                if (doneCount == node.Parent.Nodes.Count && node.Parent.Parent != null)
                 {
                     TreeNodeAdv tnaTemp = treeViewOutline.FindNodeByTag(node.Parent);
                     ChangeNodeIcon(tnaTemp, Node.ENodeStatus.Done);

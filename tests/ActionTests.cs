@@ -41,6 +41,10 @@ namespace Todo.Tests
             App.Click(todo, "doneToolStripMenuItem_Click");
             Assert.Equal(Node.ENodeStatus.Done, App.Find(todo, "P").Status);
             Assert.Equal("QP", string.Concat(todo._model.Nodes.Select(n => n.Text)));
+            // The last open top-level action: no parent row to mark done.
+            App.Select(todo.treeViewOutline, App.Find(todo, "Q"));
+            App.Click(todo, "doneToolStripMenuItem_Click");
+            Assert.Equal(Node.ENodeStatus.Done, App.Find(todo, "Q").Status);
         }
 
         [Fact]

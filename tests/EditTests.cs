@@ -29,7 +29,7 @@ namespace Todo.Tests
             App.Click(todo, "toolStripButtonNewAction_Click");
             Assert.Equal("Step 2.  Action status", ((Node)tree.SelectedNode.Tag).PreviousNode.Text);
             App.Click(todo, "toolStripButtonNewSubAction_Click");
-            App.Select(tree, App.Find(todo, "Step 3.  Action Priority"), App.Find(todo, "Step 4.  Action Move"));
+            App.Select(tree, App.Find(todo, "Step 4.  Action Move"), App.Find(todo, "Step 3.  Action Priority"));
             App.Click(todo, "menuItemDelete_Click");
             App.Select(tree, App.Find(todo, "Step 5.  Dates"));
             App.Call(todo, "MoveUp");
