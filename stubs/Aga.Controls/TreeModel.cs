@@ -114,8 +114,3 @@ namespace Aga.Controls.Tree
 		}
 	}
 }
-
-// The main form imports this namespace; nothing in it is used.
-namespace Aga.Controls.TreeData
-{
-}
