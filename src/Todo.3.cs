@@ -482,7 +482,15 @@ namespace Todo
                 }
             }
 
-            CommandPerformed(new EditStatusCommand(this, temp, oldStatus, newStatus));
+            if (_statusBatch != null)
+            {
+                _statusBatch.Add(tna);
+                _statusBatchOld.Add(oldStatus[0]);
+            }
+            else
+            {
+                CommandPerformed(new EditStatusCommand(this, temp, oldStatus, newStatus));
+            }
             foreach (TreeNodeAdv child in tna.Children)
             {
                 ChangeNodeIcon(child, newStatus);
@@ -494,6 +502,9 @@ namespace Todo
             int index = 0;
             TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
             Node node;
+            // one click is one undo step, however many actions and sub-actions it changes
+            _statusBatch = new System.Collections.Generic.List<TreeNodeAdv>();
+            _statusBatchOld = new System.Collections.Generic.List<Node.ENodeStatus>();
             foreach (TreeNodeAdv n in OutlineRows(treeViewCurrent.SelectedNodes))
             {
                 ChangeNodeIcon(n, newStatus);
@@ -502,6 +513,11 @@ namespace Todo
                 nodes[index] = n;
                 index++;
             }
+            if (_statusBatch.Count > 0)
+            {
+                CommandPerformed(new EditStatusCommand(this, _statusBatch.ToArray(), _statusBatchOld.ToArray(), newStatus));
+            }
+            _statusBatch = null;
             foreach (TreeNodeAdv nodeAdv in nodes)
             {
                 Node childNode = (Node)nodeAdv.Tag;
@@ -584,7 +600,15 @@ namespace Todo
             temp[0] = tna;
             oldStatus[0] = node.Priority;
             node.Priority = newPriority;
-            CommandPerformed(new EditPriorityCommand(this, temp, oldStatus, newPriority));
+            if (_priorityBatch != null)
+            {
+                _priorityBatch.Add(tna);
+                _priorityBatchOld.Add(oldStatus[0]);
+            }
+            else
+            {
+                CommandPerformed(new EditPriorityCommand(this, temp, oldStatus, newPriority));
+            }
             foreach (TreeNodeAdv child in tna.Children)
             {
                 ChangeNodePriority(child, newPriority);
@@ -621,6 +645,8 @@ namespace Todo
             int index = 0;
             TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
             Node node;
+            _priorityBatch = new System.Collections.Generic.List<TreeNodeAdv>();
+            _priorityBatchOld = new System.Collections.Generic.List<Node.EPriority>();
             foreach (TreeNodeAdv n in OutlineRows(treeViewCurrent.SelectedNodes))
             {
                 ChangeNodePriority(n, newPriority);
@@ -629,6 +655,11 @@ namespace Todo
                 nodes[index] = n;
                 index++;
             }
+            if (_priorityBatch.Count > 0)
+            {
+                CommandPerformed(new EditPriorityCommand(this, _priorityBatch.ToArray(), _priorityBatchOld.ToArray(), newPriority));
+            }
+            _priorityBatch = null;
             Changed(false);
         }
 

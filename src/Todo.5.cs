@@ -11,6 +11,11 @@ namespace Todo
     {
         private int _panel2Expanded = 150;
         private DateTime _reloadAsked;
+        /// <summary>While a menu click changes many actions: the changed rows and their old values, for one command.</summary>
+        private List<TreeNodeAdv> _statusBatch;
+        private List<Node.ENodeStatus> _statusBatchOld;
+        private List<TreeNodeAdv> _priorityBatch;
+        private List<Node.EPriority> _priorityBatchOld;
 
         /// <summary>The update site's base address, a setting so that it can point anywhere.</summary>
         private string urlGTDTodo

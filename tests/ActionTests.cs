@@ -31,6 +31,9 @@ namespace Todo.Tests
             App.Click(todo, "undoToolStripMenuItem_Click");
             Assert.Equal(Node.ENodeStatus.Action, App.Find(todo, "B").Status);
             Assert.Same(App.Field<System.Drawing.Image>(todo, "action"), App.Find(todo, "B").Image);
+            // One undo step gives A and its sub-actions back their status from before Done.
+            App.Click(todo, "undoToolStripMenuItem_Click");
+            Assert.All(new[] { a, a.Nodes[0], a.Nodes[1] }, n => Assert.Equal(Node.ENodeStatus.Hold, n.Status));
         }
 
         [Fact]
@@ -66,10 +69,9 @@ namespace Todo.Tests
 
             App.Click(todo, "undoToolStripMenuItem_Click");
             Assert.Equal(DateTime.MinValue, b.DueDate);
-            // Each action's priority change is its own command.
-            App.Click(todo, "undoToolStripMenuItem_Click");
             App.Click(todo, "undoToolStripMenuItem_Click");
             Assert.Equal(Node.EPriority.Medium, a.Priority);
+            Assert.Equal(Node.EPriority.Medium, b.Priority);
         }
 
         [Fact]
