@@ -36,7 +36,7 @@ namespace Todo
 			string CurrentProcessName = current.ProcessName;
 			foreach ( Process p in Process.GetProcesses() )
 			{
-				if ( p.Id != current.Id && ( p.ProcessName == CurrentProcessName || RunsProgram( p, CurrentProcessName ) ) )
+				if ( p.Id != current.Id && RunsProgram( p, CurrentProcessName ) )
 				{
 					return true;
 				}
@@ -45,13 +45,17 @@ namespace Todo
 		}
 
 		/// <summary>
-		/// Under Mono another copy is named after the runtime: it is found by the program file in
-		/// its command line.
+		/// Another copy has the same name or, under Mono, which names it after the runtime, the
+		/// program file in its command line. A process that has ended meanwhile is none.
 		/// </summary>
 		private static bool RunsProgram( Process p, string name )
 		{
 			try
 			{
+				if ( p.ProcessName == name )
+				{
+					return true;
+				}
 				foreach ( string arg in System.IO.File.ReadAllText( "/proc/" + p.Id + "/cmdline" ).Split( '\0' ) )
 				{
 					if ( arg.EndsWith( ".exe", StringComparison.OrdinalIgnoreCase ) && System.IO.Path.GetFileNameWithoutExtension( arg ) == name )

@@ -1056,6 +1056,7 @@ namespace Todo
                 _model.Nodes.Clear();
 
                 Save();
+                OpenFile(userInput, true);
             }
         }
 

@@ -48,9 +48,7 @@ namespace Todo
             {
                 fileChangeWatcher.Changed -= fileChangeWatcher_Changed;
             }
-            _nextactionsList.Clear();
-            _modelNextActions.Nodes.Clear();
-            _model.Nodes.Clear();
+            ClearOutline();
             _undo.Clear();
             _redo.Clear();
             CheckUndoRedo();
@@ -59,6 +57,8 @@ namespace Todo
             bool loaded = LoadFile(bFromOpen);
             if (!loaded && previous != fileName)
             {
+                // what the refused file had already added goes before the previous file comes back
+                ClearOutline();
                 Settings.NotesFile = previous;
                 LoadFile(bFromOpen);
             }
@@ -66,6 +66,13 @@ namespace Todo
             _neverSaved = true;
             Changed(true);
             return loaded;
+        }
+
+        private void ClearOutline()
+        {
+            _nextactionsList.Clear();
+            _modelNextActions.Nodes.Clear();
+            _model.Nodes.Clear();
         }
 
         private void menuItemOpen_Click(object sender, EventArgs e)

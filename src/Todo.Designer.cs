@@ -204,7 +204,11 @@ namespace Todo
             _alertIcon = new AlertIcon(this, _alertIconImg);
             SetupHotKey();
 
-            LoadFile(true);
+            if (!LoadFile(true))
+            {
+                // A refused notes file is left as it is: the start goes on with the default one.
+                OpenFile(System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), Utility.Settings.FILE_PATH_SETTING), true);
+            }
             SetNodes(treeViewOutline);
             Changed(true);
             CreateStartupAlerts();

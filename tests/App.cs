@@ -62,6 +62,23 @@ namespace Todo.Tests
             }
         }
 
+        /// <summary>Runs the action and answers each message box it shows, as a user pressing its first button would.</summary>
+        public static void AnsweringMessageBoxes(Action action)
+        {
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                answer.Tick += delegate
+                {
+                    foreach (System.Windows.Forms.Form box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        box.Close();
+                    }
+                };
+                answer.Start();
+                action();
+            }
+        }
+
         public static void Click(object target, string handler)
         {
             Call(target, handler, null, EventArgs.Empty);

@@ -71,6 +71,26 @@ namespace Todo.Tests
         }
 
         [Fact]
+        public void AFileThatCannotBeReadIsLeftAsItIsAndTheOutlineKeepsAWritableFile()
+        {
+            string newer = App.Write(App.Note("Future", "action"));
+            File.WriteAllText(newer, File.ReadAllText(newer).Replace("1.0.0.0", "99.0.0.0"));
+            Todo todo = null;
+            App.AnsweringMessageBoxes(() => todo = App.Start(newer));
+            Assert.NotEqual(newer, Utility.Settings.NotesFile);
+            Assert.DoesNotContain(todo._model.Nodes, n => n.Text == "Future");
+            Assert.True((bool)App.Call(todo, "Save"));
+            Assert.Contains("99.0.0.0", File.ReadAllText(newer));
+
+            // A file that fails partway: the previous outline comes back as it was.
+            string before = App.Outline(todo);
+            string broken = App.Write(App.Note("Good", "action") + App.Note("Bad", "action", "", "<DueDate>not a date</DueDate>"));
+            App.AnsweringMessageBoxes(() => App.Call(todo, "OpenFile", broken, true));
+            Assert.Equal(before, App.Outline(todo));
+            Assert.False(todo.Text.EndsWith("*"));
+        }
+
+        [Fact]
         public void OpeningAnotherFileShowsItAndKeepsItInRecentFiles()
         {
             Todo todo = App.Start();
