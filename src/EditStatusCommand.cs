@@ -45,7 +45,8 @@ namespace Todo
 			// the current value or not.
 			_nodes[ 0 ].ExpandParents();
 			_todo.treeViewOutline.ScrollTo( _todo.treeViewOutline.FindNodeByTag( _nodes[ 0 ].Tag ) );
-			for ( int i = 0; i < _nodes.Length; i++ )
+			// Last change first: a node changed twice in one command gets its first old status.
+			for ( int i = _nodes.Length - 1; i >= 0; i-- )
 			{
 				((Node)_nodes[ i ].Tag).Status = _previousStatuss[ i ];
 			}

@@ -254,7 +254,8 @@ namespace Todo
                 (selectedNode.Tag as Node).DueDate = DateTime.MinValue;
             }
 
-            CommandPerformed(new EditDateCommand(this, nodes, Dates, DateTime.MinValue, false));
+            if (nodes.Length > 0)
+                CommandPerformed(new EditDateCommand(this, nodes, Dates, DateTime.MinValue, false));
 
             Changed(false);
             _duePick.Dispose();
@@ -282,7 +283,8 @@ namespace Todo
                 node.DueDate = node.DueDate.AddHours(_duePick.TimePicker.Value.Hour);
             }
 
-            CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start.AddHours(_duePick.TimePicker.Value.Hour), false));
+            if (nodes.Length > 0)
+                CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start.AddHours(_duePick.TimePicker.Value.Hour), false));
 
             Changed(false);
 
@@ -322,7 +324,8 @@ namespace Todo
                 SetHeight(node, selectedNode);
             }
 
-            CommandPerformed(new EditDateCommand(this, nodes, Dates, DateTime.MinValue, true));
+            if (nodes.Length > 0)
+                CommandPerformed(new EditDateCommand(this, nodes, Dates, DateTime.MinValue, true));
 
             Changed(false);
             _beginPick.Dispose();
@@ -348,7 +351,8 @@ namespace Todo
                 SetImage(node);
             }
 
-            CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start.AddHours(_beginPick.TimePicker.Value.Hour), true));
+            if (nodes.Length > 0)
+                CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start.AddHours(_beginPick.TimePicker.Value.Hour), true));
 
             Changed(false);
 
@@ -502,9 +506,7 @@ namespace Todo
             int index = 0;
             TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
             Node node;
-            // one click is one undo step, however many actions and sub-actions it changes
-            _statusBatch = new System.Collections.Generic.List<TreeNodeAdv>();
-            _statusBatchOld = new System.Collections.Generic.List<Node.ENodeStatus>();
+            bool ownBatch = OpenStatusBatch();
             foreach (TreeNodeAdv n in OutlineRows(treeViewCurrent.SelectedNodes))
             {
                 ChangeNodeIcon(n, newStatus);
@@ -513,11 +515,10 @@ namespace Todo
                 nodes[index] = n;
                 index++;
             }
-            if (_statusBatch.Count > 0)
+            if (ownBatch)
             {
-                CommandPerformed(new EditStatusCommand(this, _statusBatch.ToArray(), _statusBatchOld.ToArray(), newStatus));
+                CloseStatusBatch(newStatus);
             }
-            _statusBatch = null;
             foreach (TreeNodeAdv nodeAdv in nodes)
             {
                 Node childNode = (Node)nodeAdv.Tag;
@@ -537,6 +538,27 @@ namespace Todo
             Changed(false);
         }
 
+        /// <summary>One click is one undo step, however many actions and sub-actions it changes: false when the click's batch is open already.</summary>
+        private bool OpenStatusBatch()
+        {
+            if (_statusBatch != null)
+            {
+                return false;
+            }
+            _statusBatch = new System.Collections.Generic.List<TreeNodeAdv>();
+            _statusBatchOld = new System.Collections.Generic.List<Node.ENodeStatus>();
+            return true;
+        }
+
+        private void CloseStatusBatch(Node.ENodeStatus newStatus)
+        {
+            if (_statusBatch.Count > 0)
+            {
+                CommandPerformed(new EditStatusCommand(this, _statusBatch.ToArray(), _statusBatchOld.ToArray(), newStatus));
+            }
+            _statusBatch = null;
+        }
+
         private void nextActionToolStripMenuItem_Click(object sender, EventArgs e)
         {
             IconMenuItemClick(Node.ENodeStatus.NextAction);
@@ -554,6 +576,7 @@ namespace Todo
 
         private void doneToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            OpenStatusBatch();
             IconMenuItemClick(Node.ENodeStatus.Done);
             int index = 0;
             TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
@@ -580,6 +603,7 @@ namespace Todo
                     nodes[index++] = tnaTemp;
                 }
             }
+            CloseStatusBatch(Node.ENodeStatus.Done);
             for (int i = 0; i < index; i++)
             {
                 BubbleDownDoneActions(nodes[i]);

@@ -1119,8 +1119,9 @@ namespace Todo
                             n.Parent = null;
                         }
 
-                        n.SetParent(parentNode, indexToMove);
-                        newIndexes.Add(indexToMove);
+                        // several nodes go in one after the other, keeping their order
+                        n.SetParent(parentNode, indexToMove + i);
+                        newIndexes.Add(indexToMove + i);
                     }
 
                     NodeChanged(n);

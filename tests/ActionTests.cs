@@ -39,11 +39,17 @@ namespace Todo.Tests
         [Fact]
         public void MarkingTheLastChildDoneMarksTheParentDone()
         {
-            Todo todo = App.Start(App.Write(App.Note("P", "action", App.Note("P1", "done") + App.Note("P2", "action")) + App.Note("Q", "action")));
-            App.Select(todo.treeViewOutline, App.Find(todo, "P2"));
+            Todo todo = App.Start(App.Write(App.Note("P", "action", App.Note("P1", "action") + App.Note("P2", "done") + App.Note("P3", "action")) + App.Note("Q", "action")));
+            Node[] family = new[] { "P", "P1", "P2", "P3" }.Select(t => App.Find(todo, t)).ToArray();
+            App.Select(todo.treeViewOutline, family[1], family[3]);
             App.Click(todo, "doneToolStripMenuItem_Click");
-            Assert.Equal(Node.ENodeStatus.Done, App.Find(todo, "P").Status);
+            Assert.Equal(Node.ENodeStatus.Done, family[0].Status);
             Assert.Equal("QP", string.Concat(todo._model.Nodes.Select(n => n.Text)));
+            // The parent's change is part of the click's one undo step.
+            App.Click(todo, "undoToolStripMenuItem_Click");
+            Assert.Equal(new[] { Node.ENodeStatus.Action, Node.ENodeStatus.Action, Node.ENodeStatus.Done, Node.ENodeStatus.Action }, family.Select(n => n.Status).ToArray());
+            App.Click(todo, "redoToolStripMenuItem_Click");
+            Assert.All(family, n => Assert.Equal(Node.ENodeStatus.Done, n.Status));
             // The last open top-level action: no parent row to mark done.
             App.Select(todo.treeViewOutline, App.Find(todo, "Q"));
             App.Click(todo, "doneToolStripMenuItem_Click");
@@ -72,6 +78,12 @@ namespace Todo.Tests
             App.Click(todo, "undoToolStripMenuItem_Click");
             Assert.Equal(Node.EPriority.Medium, a.Priority);
             Assert.Equal(Node.EPriority.Medium, b.Priority);
+
+            // A date picked with no action selected records no undo step.
+            todo.treeViewOutline.SelectedNode = null;
+            App.Call(todo, "_dueDate_OnMouseClick", null, new TreeNodeAdvMouseEventArgs(todo.treeViewOutline.FindNodeByTag(a), MouseButtons.Left, 1, 0, 0));
+            App.Call(todo, "DueCalendar_DateSelected", App.Field<NodeDateTimePicker>(todo, "_duePick").Calendar, new DateRangeEventArgs(day, day));
+            Assert.Empty(App.Field<System.Collections.Generic.Stack<Command>>(todo, "_undo"));
         }
 
         [Fact]

@@ -66,8 +66,13 @@ namespace Todo.Tests
             App.Call(todo, "MoveRight");
             Assert.Equal("AD", string.Concat(todo._model.Nodes.Select(n => n.Text)));
             Assert.Equal("BC", string.Concat(App.Find(todo, "D").Nodes.Select(n => n.Text)));
+            App.Select(todo.treeViewOutline, App.Find(todo, "B"), App.Find(todo, "C"));
+            App.Call(todo, "MoveLeft");
+            Assert.Equal("ADBC", string.Concat(todo._model.Nodes.Select(n => n.Text)));
             UndoAll(todo);
             Assert.Equal("ABCD", string.Concat(todo._model.Nodes.Select(n => n.Text)));
+            RedoAll(todo);
+            Assert.Equal("ADBC", string.Concat(todo._model.Nodes.Select(n => n.Text)));
         }
 
         [Fact]
