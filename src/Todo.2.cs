@@ -720,7 +720,7 @@ namespace Todo
             }
 
             ToolStripTextBox toolStripTextBox = new ToolStripTextBox();
-            toolStripTextBox.KeyUp += new KeyEventHandler(textBox_KeyUp);
+            toolStripTextBox.KeyDown += new KeyEventHandler(textBox_KeyUp);
             toolStripTextBox.AcceptsReturn = true;
             toolStripTextBox.TextBox.Multiline = true;
             toolStripTextBox.AcceptsTab = false;
@@ -775,7 +775,7 @@ namespace Todo
             }
 
             ToolStripTextBox toolStripTextBox1 = new ToolStripTextBox();
-            toolStripTextBox1.KeyUp += new KeyEventHandler(textBoxUsers_KeyUp);
+            toolStripTextBox1.KeyDown += new KeyEventHandler(textBoxUsers_KeyUp);
             toolStripTextBox1.AcceptsReturn = true;
             toolStripTextBox1.TextBox.Multiline = true;
             toolStripTextBox1.AcceptsTab = false;
@@ -847,8 +847,9 @@ namespace Todo
                 editTagsToolStripMenuItem.DropDown.Items.Insert(editTagsToolStripMenuItem.DropDown.Items.Count - 1, newButton);
                 newButton.CheckState = CheckState.Checked;
                 toolStripDropDownButtonTags.DropDownItems.Add(CreateNewTagDropdownButton(newButton.Text));
-                rightClickMenu.Focus();
-                e.Handled = true;
+                rightClickMenu.Close();
+                treeViewCurrent.Focus();
+                e.SuppressKeyPress = true;
             } 
         }
 
@@ -864,8 +865,9 @@ namespace Todo
                 this.usersToolStripMenuItem.DropDown.Items.Insert(this.usersToolStripMenuItem.DropDown.Items.Count - 1, newButton);
                 newButton.CheckState = CheckState.Checked;
                 this.toolStripDropDownButtonUsers.DropDownItems.Add(CreateNewUserDropdownButton(newButton.Text));
-                rightClickMenu.Focus();
-                e.Handled = true;
+                rightClickMenu.Close();
+                treeViewCurrent.Focus();
+                e.SuppressKeyPress = true;
             }
         }
 

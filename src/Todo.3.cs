@@ -723,6 +723,20 @@ namespace Todo
             }
         }
 
+        /// <summary>
+        /// Under Mono an open menu sees the keys before the control in it: Enter typed in the menu's
+        /// new tag or user box is left to the box instead of clicking the menu item.
+        /// </summary>
+        private void TextBoxDropDown_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            ToolStripDropDown dropDown = (ToolStripDropDown)sender;
+            ToolStripTextBox textBox = dropDown.Items[dropDown.Items.Count - 1] as ToolStripTextBox;
+            if (e.KeyCode == Keys.Return && textBox != null && textBox.Focused)
+            {
+                e.IsInputKey = true;
+            }
+        }
+
         private void UsersDropDown_Closing(object sender, ToolStripDropDownClosingEventArgs e)
         {
             if (!_usersCloseBool)
@@ -849,6 +863,8 @@ namespace Todo
             
             //Add new Node under Inbox node
             inboxNode.Nodes.Add(newNode);
+            InsertToNextActions(inboxNode);
+            SortNextActions();
             TreeNodeAdv tnaNewNote = treeViewOutline.FindNodeByTag(newNode);
             SetHeight(newNode, tnaNewNote);
 

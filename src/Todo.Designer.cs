@@ -1169,6 +1169,7 @@ namespace Todo
             this.editTagsToolStripMenuItem.Text = "Tags";
             this.editTagsToolStripMenuItem.DropDown.Opening += new System.ComponentModel.CancelEventHandler(this.DropDown_Opening);
             this.editTagsToolStripMenuItem.DropDown.Closing += new System.Windows.Forms.ToolStripDropDownClosingEventHandler(this.DropDown_Closing);
+            this.editTagsToolStripMenuItem.DropDown.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.TextBoxDropDown_PreviewKeyDown);
             // 
             // usersToolStripMenuItem
             // 
@@ -1177,6 +1178,7 @@ namespace Todo
             this.usersToolStripMenuItem.Text = "Users";
             this.usersToolStripMenuItem.DropDown.Opening += new System.ComponentModel.CancelEventHandler(this.UsersDropDown_Opening);
             this.usersToolStripMenuItem.DropDown.Closing += new System.Windows.Forms.ToolStripDropDownClosingEventHandler(this.UsersDropDown_Closing);
+            this.usersToolStripMenuItem.DropDown.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.TextBoxDropDown_PreviewKeyDown);
             // 
             // iconMenu
             // 

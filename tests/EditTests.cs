@@ -76,6 +76,27 @@ namespace Todo.Tests
         }
 
         [Fact]
+        public void EnterInTheMenusBoxMakesATagOrUserOnTheSelectionThatUndoes()
+        {
+            Todo todo = App.Start(App.Write(App.Note("A", "action")));
+            Node a = App.Find(todo, "A");
+            App.Select(todo.treeViewOutline, a);
+            foreach (string menu in new[] { "editTagsToolStripMenuItem", "usersToolStripMenuItem" })
+            {
+                ToolStripItemCollection items = App.Field<ToolStripMenuItem>(todo, menu).DropDown.Items;
+                ToolStripTextBox box = (ToolStripTextBox)items[items.Count - 1];
+                box.Text = "carol";
+                App.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                Assert.Equal("", box.Text);
+            }
+            Assert.Equal(",carol,", a.Tags);
+            Assert.Equal(",carol,", a.Users);
+            App.Click(todo, "undoToolStripMenuItem_Click");
+            App.Click(todo, "undoToolStripMenuItem_Click");
+            Assert.Equal("", a.Tags + a.Users);
+        }
+
+        [Fact]
         public void UndoingAUsersChangeGivesTheUsersBack()
         {
             Todo todo = App.Start();

@@ -111,6 +111,7 @@ namespace Todo.Tests
             Assert.Equal("skimmed", thought.Note);
             Assert.Equal("15m", thought.Duration);
             Assert.True(todo.treeViewOutline.FindNodeByTag(thought).IsSelected);
+            Assert.Contains(thought, todo._modelNextActions.Nodes);
 
             GTDTodo.RapidEntry empty = new GTDTodo.RapidEntry(todo);
             App.Click(empty, "buttonOK_Click");
