@@ -217,6 +217,7 @@ namespace Aga.Controls.Tree
 			if ( text != _toolTipText )
 			{
 				_toolTipText = text;
+				_toolTip.Hide( this );
 				_toolTip.SetToolTip( this, text );
 			}
 		}
