@@ -240,7 +240,7 @@ namespace Todo
                 if (WindowState != FormWindowState.Minimized && ShowInTaskbar)
                 {
                     // minimize here
-                    WindowState = FormWindowState.Minimized;
+                    MinimizeToTray();
                 }
                 else
                 {
