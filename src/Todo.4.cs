@@ -1051,9 +1051,7 @@ namespace Todo
                 Utility.Settings.NotesFile = userInput;
                 AppendFileNameToTitle(Utility.Settings.NotesFile);
 
-                _nextactionsList.Clear();
-                _modelNextActions.Nodes.Clear();
-                _model.Nodes.Clear();
+                ClearOutline();
 
                 Save();
                 OpenFile(userInput, true);
