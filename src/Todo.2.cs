@@ -20,13 +20,14 @@ namespace Todo
             bool success = true;
             string userPath = System.Environment.GetFolderPath(
                 System.Environment.SpecialFolder.LocalApplicationData);
-            System.IO.Directory.CreateDirectory(userPath);
 
             Settings.NotesFile = userPath + @"\" + Settings.FILE_PATH_SETTING;
-            XmlTextWriter writer = new XmlTextWriter(Settings.NotesFile,
-                new System.Text.UTF8Encoding());
+            XmlTextWriter writer = null;
             try
             {
+                System.IO.Directory.CreateDirectory(userPath);
+                writer = new XmlTextWriter(Settings.NotesFile,
+                    new System.Text.UTF8Encoding());
                 writer.Formatting = Formatting.Indented;
                 writer.WriteStartDocument();
                 writer.WriteStartElement("Notes");
@@ -153,7 +154,6 @@ namespace Todo
                     writer.WriteStartElement("Note");
                     writer.WriteElementString("Status", "action");
                     writer.WriteElementString("Text", "Actions that are overdue have their due dates highlighted in red.");
-                    writer.WriteElementString("Text", "Actions that are due today have their due dates highlighted in yellow.");
                     writer.WriteEndElement();
 
                     writer.WriteStartElement("Note");
@@ -449,7 +449,7 @@ namespace Todo
             }
             finally
             {
-                writer.Close();
+                if (writer != null) writer.Close();
             }
             return success;
         }
@@ -844,9 +844,15 @@ namespace Todo
                 ToolStripTextBox textBox = (ToolStripTextBox)editTagsToolStripMenuItem.DropDown.Items[editTagsToolStripMenuItem.DropDown.Items.Count - 1];
                 ToolStripMenuItem newButton = CreateNewTagItem(textBox.Text.Trim());
                 textBox.Clear();
-                editTagsToolStripMenuItem.DropDown.Items.Insert(editTagsToolStripMenuItem.DropDown.Items.Count - 1, newButton);
-                newButton.CheckState = CheckState.Checked;
-                toolStripDropDownButtonTags.DropDownItems.Add(CreateNewTagDropdownButton(newButton.Text));
+                // a blank name makes nothing, and a known one goes on the selection without a second item
+                if (newButton.Text != "" && !_tags.Contains(newButton.Text))
+                {
+                    _tags.Add(newButton.Text);
+                    editTagsToolStripMenuItem.DropDown.Items.Insert(editTagsToolStripMenuItem.DropDown.Items.Count - 1, newButton);
+                    toolStripDropDownButtonTags.DropDownItems.Add(CreateNewTagDropdownButton(newButton.Text));
+                }
+                if (newButton.Text != "")
+                    newButton.CheckState = CheckState.Checked;
                 rightClickMenu.Close();
                 treeViewCurrent.Focus();
                 e.SuppressKeyPress = true;
@@ -862,9 +868,15 @@ namespace Todo
                 ToolStripTextBox textBox = (ToolStripTextBox)this.usersToolStripMenuItem.DropDown.Items[this.usersToolStripMenuItem.DropDown.Items.Count - 1];
                 ToolStripMenuItem newButton = CreateNewUserItem(textBox.Text.Trim());
                 textBox.Clear();
-                this.usersToolStripMenuItem.DropDown.Items.Insert(this.usersToolStripMenuItem.DropDown.Items.Count - 1, newButton);
-                newButton.CheckState = CheckState.Checked;
-                this.toolStripDropDownButtonUsers.DropDownItems.Add(CreateNewUserDropdownButton(newButton.Text));
+                // a blank name makes nothing, and a known one goes on the selection without a second item
+                if (newButton.Text != "" && !_users.Contains(newButton.Text))
+                {
+                    _users.Add(newButton.Text);
+                    this.usersToolStripMenuItem.DropDown.Items.Insert(this.usersToolStripMenuItem.DropDown.Items.Count - 1, newButton);
+                    this.toolStripDropDownButtonUsers.DropDownItems.Add(CreateNewUserDropdownButton(newButton.Text));
+                }
+                if (newButton.Text != "")
+                    newButton.CheckState = CheckState.Checked;
                 rightClickMenu.Close();
                 treeViewCurrent.Focus();
                 e.SuppressKeyPress = true;
@@ -908,7 +920,7 @@ namespace Todo
 
                         changed = true;
                     }
-                    else if (node.Tags.Contains("," + item.Text + ","))
+                    else if (item.CheckState != CheckState.Checked && node.Tags.Contains("," + item.Text + ","))
                     {
                         node.Tags = node.Tags.Replace("," + item.Text + ",", ",");
                         changed = true;

@@ -56,7 +56,7 @@ namespace Todo
                         }
                         Changed(false);
                     }
-                    else if (node.Users.Contains("," + item.Text + ","))
+                    else if (item.CheckState != CheckState.Checked && node.Users.Contains("," + item.Text + ","))
                     {
                         node.Users = node.Users.Replace("," + item.Text + ",", ",");
                         Changed(false);
@@ -82,7 +82,8 @@ namespace Todo
 
         private void viewTree_DragEnter(object sender, DragEventArgs e)
         {
-            e.Effect = DragDropEffects.Move;
+            // only the outline's own actions are taken; a file or text from elsewhere is refused
+            e.Effect = e.Data.GetDataPresent(typeof(TreeNodeAdv[])) ? DragDropEffects.Move : DragDropEffects.None;
         }
 
         private void viewTree_DragDrop(object sender, DragEventArgs e)

@@ -1056,6 +1056,7 @@ namespace Todo
                 Save();
                 OpenFile(userInput, true);
             }
+            fileDialog.Dispose();
         }
 
         // used to determine if the node selected is the top inbox node or not

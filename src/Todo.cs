@@ -138,7 +138,7 @@ namespace Todo
             }
             catch (Exception ee)
             {
-                Console.WriteLine(ee.Message);
+                MessageBox.Show(ee.Message, "GTDTodo", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             }
         }
 
@@ -190,6 +190,8 @@ namespace Todo
             finally
             {
                 waiter.Set();
+                waiter.Close();
+                ((WebClient)sender).Dispose();
             }
         }
 
@@ -458,8 +460,7 @@ namespace Todo
 			else
 			{
 				mruManager.Remove(Utility.Settings.NotesFile);
-				b &= CreateFile();
-				b &= LoadFile(true);
+				b &= CreateFile() && LoadFile(true);
 			}
 			this.treeViewOutline.EndUpdate();
 
@@ -501,10 +502,12 @@ namespace Todo
 
 			bool b = true;
 			this._neverSaved = _undo.Count == 0;
-			this.fileChangeWatcher.EnableRaisingEvents = false;
-			XmlTextWriter fileWriter = new XmlTextWriter(Utility.Settings.NotesFile, new UTF8Encoding());
+			if (this.fileChangeWatcher != null)
+				this.fileChangeWatcher.EnableRaisingEvents = false;
+			XmlTextWriter fileWriter = null;
 			try
 			{
+				fileWriter = new XmlTextWriter(Utility.Settings.NotesFile, new UTF8Encoding());
 				fileWriter.Formatting = Formatting.Indented;
 				fileWriter.WriteStartDocument();
 				fileWriter.WriteStartElement("Notes");
@@ -526,10 +529,11 @@ namespace Todo
 			}
 			finally
 			{
-				fileWriter.Close();
+				if (fileWriter != null) fileWriter.Close();
 			}
 			this.Changed(b);
-			this.fileChangeWatcher.EnableRaisingEvents = true;
+			if (this.fileChangeWatcher != null)
+				this.fileChangeWatcher.EnableRaisingEvents = true;
 
 			if (!b)
 			{

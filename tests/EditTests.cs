@@ -78,9 +78,10 @@ namespace Todo.Tests
         [Fact]
         public void EnterInTheMenusBoxMakesATagOrUserOnTheSelectionThatUndoes()
         {
-            Todo todo = App.Start(App.Write(App.Note("A", "action")));
+            Todo todo = App.Start(App.Write(App.Note("A", "action") + App.Note("B", "action", "", "<Tags>,carol,</Tags><Users>,carol,</Users>")));
             Node a = App.Find(todo, "A");
-            App.Select(todo.treeViewOutline, a);
+            Node b = App.Find(todo, "B");
+            App.Select(todo.treeViewOutline, a, b);
             foreach (string menu in new[] { "editTagsToolStripMenuItem", "usersToolStripMenuItem" })
             {
                 ToolStripItemCollection items = App.Field<ToolStripMenuItem>(todo, menu).DropDown.Items;
@@ -91,9 +92,29 @@ namespace Todo.Tests
             }
             Assert.Equal(",carol,", a.Tags);
             Assert.Equal(",carol,", a.Users);
+            Assert.Equal(",carol,,carol,", b.Tags + b.Users);
             App.Click(todo, "undoToolStripMenuItem_Click");
             App.Click(todo, "undoToolStripMenuItem_Click");
             Assert.Equal("", a.Tags + a.Users);
+            Assert.Equal(",carol,,carol,", b.Tags + b.Users);
+        }
+
+        [Fact]
+        public void DraggedActionsDropInOrderAndOtherDataIsRefused()
+        {
+            Todo todo = App.Start(App.Write(App.Note("A", "action") + App.Note("B", "action") + App.Note("C", "action") + App.Note("D", "action")));
+            TreeViewAdv tree = todo.treeViewOutline;
+            TreeNodeAdv[] dragged = { tree.FindNodeByTag(App.Find(todo, "A")), tree.FindNodeByTag(App.Find(todo, "B")) };
+            typeof(DropPosition).GetProperty("Node").SetValue(tree.DropPosition, tree.FindNodeByTag(App.Find(todo, "C")));
+            typeof(DropPosition).GetProperty("Position").SetValue(tree.DropPosition, NodePosition.After);
+            App.Call(todo, "viewTree_DragDrop", tree, new DragEventArgs(new DataObject(dragged), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+            Assert.Equal("CABD", string.Concat(todo._model.Nodes.Select(n => n.Text)));
+            UndoAll(todo);
+            Assert.Equal("ABCD", string.Concat(todo._model.Nodes.Select(n => n.Text)));
+
+            DragEventArgs text = new DragEventArgs(new DataObject("words"), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+            App.Call(todo, "viewTree_DragEnter", tree, text);
+            Assert.Equal(DragDropEffects.None, text.Effect);
         }
 
         [Fact]

@@ -52,6 +52,11 @@ namespace Todo.Tests
             Assert.Equal("a comment", m.Note);
             Assert.Equal("did it", m.LogHistory[0].text);
             Assert.Equal("30m", m.LogHistory[0].duration);
+
+            // A file that cannot be written: an error shown, and the reload watcher on again.
+            Utility.Settings.NotesFile = Path.Combine(App.Root, "gone", "notes.xml");
+            App.AnsweringMessageBoxes(() => Assert.False((bool)App.Call(again, "Save")));
+            Assert.True(App.Field<FileSystemWatcher>(again, "fileChangeWatcher").EnableRaisingEvents);
         }
 
         [Fact]
@@ -88,6 +93,19 @@ namespace Todo.Tests
             App.AnsweringMessageBoxes(() => App.Call(todo, "OpenFile", broken, true));
             Assert.Equal(before, App.Outline(todo));
             Assert.False(todo.Text.EndsWith("*"));
+
+            // No folder can be made for the default file: the start shows errors and an empty outline.
+            string data = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(newer, "data"));
+            try
+            {
+                App.AnsweringMessageBoxes(() => todo = App.Start(Path.Combine(App.Root, "missing.xml")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
+            }
+            Assert.Empty(todo._model.Nodes);
         }
 
         [Fact]

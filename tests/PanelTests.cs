@@ -93,6 +93,10 @@ namespace Todo.Tests
             App.Click(todo, "undoToolStripMenuItem_Click");
             Assert.Equal("Late Held Today Old Recent", string.Join(" ", todo._model.Nodes.Select(n => n.Text)));
             Utility.Settings.DeleteDoneActions = -1;
+
+            // The autosave interval is given in minutes.
+            App.Field<NumericUpDown>(new Options(todo), "numericUpDownAutosave").Value = 7;
+            Assert.Equal(7 * 60 * 1000, App.Field<System.Windows.Forms.Timer>(todo, "timerAutoSave").Interval);
         }
 
         [Fact]

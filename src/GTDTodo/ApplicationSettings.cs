@@ -242,10 +242,8 @@ namespace GTDTodo
 		{
 			get
 			{
-				// The default Font argument is built on every call, even when a stored font is
-				// found, so reading this property always creates a new 8.25 point generic
-				// sans-serif Font first.
-				return XmlSettings.Instance.GetSetting<Font>( "Visual/Actions/DefaultAction/FontStyle", new Font( FontFamily.GenericSansSerif, 8.25f ) );
+				// With no stored font, an 8.25 point generic sans-serif Font.
+				return XmlSettings.Instance.GetSetting<Font>( "Visual/Actions/DefaultAction/FontStyle", null ) ?? new Font( FontFamily.GenericSansSerif, 8.25f );
 			}
 
 			set
