@@ -84,6 +84,7 @@ namespace Todo.Tests
             App.AnsweringMessageBoxes(() => todo = App.Start(newer));
             Assert.NotEqual(newer, Utility.Settings.NotesFile);
             Assert.DoesNotContain(todo._model.Nodes, n => n.Text == "Future");
+            Assert.Equal(0, App.Field<int>(todo.treeViewOutline, "_updateCount"));
             Assert.True((bool)App.Call(todo, "Save"));
             Assert.Contains("99.0.0.0", File.ReadAllText(newer));
 
