@@ -30,10 +30,10 @@ namespace Todo
 			EAT_SubAction
 		}
 
-		public AddNodeCommand( Todo todo, Node _original, EActionType option )
+		public AddNodeCommand( Todo todo, Node original, EActionType option )
 		{
 			_option = option;
-			_originalNode = _original;
+			_originalNode = original;
 			_done = false;
 			_todo = todo;
 

@@ -54,7 +54,7 @@ namespace Todo
 		public override void Redo()
 		{
 			_deletedNodeParents[ 0 ].ExpandThisAndParents();
-			_todo.treeViewOutline.ScrollTo( _todo.treeViewOutline.FindNodeByTag( (Node)_deletedNodes[ 0 ].Tag ) );
+			_todo.treeViewOutline.ScrollTo( _todo.treeViewOutline.FindNodeByTag( _deletedNodes[ 0 ].Tag ) );
 
 			foreach ( TreeNodeAdv tna in _deletedNodes )
 			{
@@ -93,7 +93,7 @@ namespace Todo
 				n.ComputeSortScore();
 			}
 			_deletedNodeParents[ 0 ].ExpandThisAndParents();
-			_todo.treeViewOutline.ScrollTo( _todo.treeViewOutline.FindNodeByTag( (Node)_deletedNodes[ 0 ].Tag ) );
+			_todo.treeViewOutline.ScrollTo( _todo.treeViewOutline.FindNodeByTag( _deletedNodes[ 0 ].Tag ) );
 
 		}
 

@@ -15,8 +15,8 @@ namespace Todo
 		{
 			if ( nodeControl is NodeTextBox )
 			{
-				Node tago = (Node)node.Tag;
-				return tago.Text + " " + tago.TagsDisplay;
+				Node n = (Node)node.Tag;
+				return n.Text + " " + n.TagsDisplay;
 			}
 			else
 			{

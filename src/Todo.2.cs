@@ -32,8 +32,8 @@ namespace Todo
                 writer.WriteStartDocument();
                 writer.WriteStartElement("Notes");
 
-                string t = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                writer.WriteElementString("Version", t);
+                string version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                writer.WriteElementString("Version", version);
 
                 //  Intro
                 writer.WriteStartElement("Note");
@@ -720,7 +720,7 @@ namespace Todo
             }
 
             ToolStripTextBox toolStripTextBox = new ToolStripTextBox();
-            toolStripTextBox.KeyDown += new KeyEventHandler(textBox_KeyUp);
+            toolStripTextBox.KeyDown += new KeyEventHandler(textBoxTags_KeyDown);
             toolStripTextBox.AcceptsReturn = true;
             toolStripTextBox.TextBox.Multiline = true;
             toolStripTextBox.AcceptsTab = false;
@@ -774,17 +774,17 @@ namespace Todo
                 this.toolStripDropDownButtonUsers.DropDownItems.Add(CreateNewUserDropdownButton(item));
             }
 
-            ToolStripTextBox toolStripTextBox1 = new ToolStripTextBox();
-            toolStripTextBox1.KeyDown += new KeyEventHandler(textBoxUsers_KeyUp);
-            toolStripTextBox1.AcceptsReturn = true;
-            toolStripTextBox1.TextBox.Multiline = true;
-            toolStripTextBox1.AcceptsTab = false;
-            this.usersToolStripMenuItem.DropDown.Items.Add(toolStripTextBox1);
+            ToolStripTextBox toolStripTextBox = new ToolStripTextBox();
+            toolStripTextBox.KeyDown += new KeyEventHandler(textBoxUsers_KeyDown);
+            toolStripTextBox.AcceptsReturn = true;
+            toolStripTextBox.TextBox.Multiline = true;
+            toolStripTextBox.AcceptsTab = false;
+            this.usersToolStripMenuItem.DropDown.Items.Add(toolStripTextBox);
         }
 
-        private ToolStripButton CreateNewUserDropdownButton(string tag)
+        private ToolStripButton CreateNewUserDropdownButton(string user)
         {
-            ToolStripButton tsb = new ToolStripButton(tag);
+            ToolStripButton tsb = new ToolStripButton(user);
             tsb.CheckOnClick = true;
             tsb.ForeColor = Utility.Settings.TAG_BAR_UNCLICKED_TEXT_COLOR_USER;
             tsb.BackColor = Utility.Settings.TAG_BAR_UNCLICKED_BACK_COLOR_USER;
@@ -835,7 +835,7 @@ namespace Todo
 
         }
 
-        void textBox_KeyUp(object sender, KeyEventArgs e)
+        void textBoxTags_KeyDown(object sender, KeyEventArgs e)
         {
             // The last toolstrip button of the menu "editTagsToolStripMenuItem" is a textbox, which is at position "editTagsToolStripMenuItem.DropDown.Items.Count - 1"
             // To add a new button, insert it at that position
@@ -859,7 +859,7 @@ namespace Todo
             } 
         }
 
-        private void textBoxUsers_KeyUp(object sender, KeyEventArgs e)
+        private void textBoxUsers_KeyDown(object sender, KeyEventArgs e)
         {
             // The last toolstrip button of the menu "usersToolStripMenuItem" is a textbox, which is at position "usersToolStripMenuItem.DropDown.Items.Count - 1"
             // To add a new button, insert it at that position

@@ -43,8 +43,7 @@ namespace Todo
             // A Project that has not started yet
             if (Utility.Settings.HideActionsUntilStartDate && !highlight)
             {
-                DateTime now = n.BeginDate;
-                if (now.Date > DateTime.Today.Date)
+                if (n.BeginDate.Date > DateTime.Today.Date)
                 {
                     n.Height = 0;
                     if (tna != null)
@@ -166,7 +165,7 @@ namespace Todo
             {
                 if (!e.Cancelled && (e.Error == null))
                 {
-                    byte[] buf = (byte[])e.Result;
+                    byte[] buf = e.Result;
                     string str = new ASCIIEncoding().GetString(buf);
                     string[] info = str.Split('|');
 
@@ -198,8 +197,7 @@ namespace Todo
         private int ConvertVertionToInt32(String verStr)
         {
             int verComp = 0;
-            String verProject = verStr;
-            String[] verInfo = verProject.Split('.');
+            String[] verInfo = verStr.Split('.');
             // Assume version number is [0-255].[0-255].[0-255].[0-255]
             if (verInfo.Length == 4)
             {
@@ -218,7 +216,7 @@ namespace Todo
 
 		private bool LoadFile(bool bFromOpen)
 		{
-			bool b = true;
+			bool success = true;
 
 			this.treeViewOutline.BeginUpdate();
 			if (File.Exists(Utility.Settings.NotesFile))
@@ -288,14 +286,12 @@ namespace Todo
 											else if (fileReader.NodeType == XmlNodeType.Element && fileReader.Name == "Status")
 											{
 												fileReader.Read();
-												Aga.Controls.Tree.Node.ENodeStatus stats = ConvertToStatus(fileReader.Value);
-												node.Status = stats;
+												node.Status = ConvertToStatus(fileReader.Value);
 											}
 											else if (fileReader.NodeType == XmlNodeType.Element && fileReader.Name == "Priority")
 											{
 												fileReader.Read();
-												Aga.Controls.Tree.Node.EPriority priority = ConvertToPriority(fileReader.Value);
-												node.Priority = priority;
+												node.Priority = ConvertToPriority(fileReader.Value);
 											}
 											else if (fileReader.NodeType == XmlNodeType.Element && fileReader.Name == "CompletedDate")
 											{
@@ -329,7 +325,7 @@ namespace Todo
 											else if (fileReader.NodeType == XmlNodeType.Element && fileReader.Name == "Tags")
 											{
 												fileReader.Read();
-												string t = Convert.ToString(fileReader.Value).Trim();
+												string t = fileReader.Value.Trim();
 												if (!string.IsNullOrEmpty(t))
 												{
 													string[] ts = t.Split(new char[] { ',' });
@@ -343,7 +339,7 @@ namespace Todo
 											else if (fileReader.NodeType == XmlNodeType.Element && fileReader.Name == "Users")
 											{
 												fileReader.Read();
-												string u = Convert.ToString(fileReader.Value).Trim();
+												string u = fileReader.Value.Trim();
 												if (!string.IsNullOrEmpty(u))
 												{
 													string[] us = u.Split(new char[] { ',' });
@@ -450,7 +446,7 @@ namespace Todo
 				catch (Exception ex)
 				{
 					MessageBox.Show("Error loading file: " + ex.Message, "Error Loading File", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-					b = false;
+					success = false;
 				}
 				finally
 				{
@@ -460,13 +456,13 @@ namespace Todo
 			else
 			{
 				mruManager.Remove(Utility.Settings.NotesFile);
-				b &= CreateFile() && LoadFile(true);
+				success &= CreateFile() && LoadFile(true);
 			}
 			this.treeViewOutline.EndUpdate();
 
-			if (b) mruManager.Add(Utility.Settings.NotesFile);
+			if (success) mruManager.Add(Utility.Settings.NotesFile);
 
-			return b;
+			return success;
 		}
 
 		private void fileChangeWatcher_Changed(object sender, FileSystemEventArgs e)
@@ -492,15 +488,14 @@ namespace Todo
 		{
 			try
 			{
-				string wholeFileName = Utility.Settings.NotesFile + ".bak";
-				File.Copy(Utility.Settings.NotesFile, wholeFileName, true);
+				File.Copy(Utility.Settings.NotesFile, Utility.Settings.NotesFile + ".bak", true);
 			}
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex.Message);
 			}
 
-			bool b = true;
+			bool success = true;
 			this._neverSaved = _undo.Count == 0;
 			if (this.fileChangeWatcher != null)
 				this.fileChangeWatcher.EnableRaisingEvents = false;
@@ -515,7 +510,7 @@ namespace Todo
                 String ver = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 fileWriter.WriteElementString("Version", ver);
 
-				b &= WriteNotes(fileWriter, _model.Nodes);
+				success &= WriteNotes(fileWriter, _model.Nodes);
 
 				fileWriter.WriteEndElement();
 				fileWriter.WriteEndDocument();
@@ -525,30 +520,30 @@ namespace Todo
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex.Message);
-				b = false;
+				success = false;
 			}
 			finally
 			{
 				if (fileWriter != null) fileWriter.Close();
 			}
-			this.Changed(b);
+			this.Changed(success);
 			if (this.fileChangeWatcher != null)
 				this.fileChangeWatcher.EnableRaisingEvents = true;
 
-			if (!b)
+			if (!success)
 			{
 				MessageBox.Show("There was an error saving the file.", "Error saving file.", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification, false);
 			}
 
-			return b;
+			return success;
 		}
 
-		private bool WriteNotes(XmlTextWriter fileWriter, Collection<Aga.Controls.Tree.Node> _nodes)
+		private bool WriteNotes(XmlTextWriter fileWriter, Collection<Aga.Controls.Tree.Node> nodes)
 		{
-			bool b = true;
+			bool success = true;
 			try
 			{
-				foreach (Aga.Controls.Tree.Node n in _nodes)
+				foreach (Aga.Controls.Tree.Node n in nodes)
 				{
 					if (n == _noNode) continue;
 					if (n.Status == Aga.Controls.Tree.Node.ENodeStatus.Inbox && n.Text == "Inbox" && n.Nodes.Count == 0) continue;
@@ -581,16 +576,16 @@ namespace Todo
 
 					fileWriter.WriteElementString("Text", n.Text);
 
-					b &= WriteNotes(fileWriter, n.Nodes);
+					success &= WriteNotes(fileWriter, n.Nodes);
 					fileWriter.WriteEndElement();
 				}
 			}
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex.Message);
-				b = false;
+				success = false;
 			}
-			return b;
+			return success;
 		}
 		# endregion
 	}

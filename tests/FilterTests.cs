@@ -46,7 +46,7 @@ namespace Todo.Tests
 
             ToolStripTextBox box = (ToolStripTextBox)tags.DropDownItems[tags.DropDownItems.Count - 1];
             box.Text = "errands";
-            App.Call(todo, "textBox_KeyUp", box, new KeyEventArgs(Keys.Return));
+            App.Call(todo, "textBoxTags_KeyDown", box, new KeyEventArgs(Keys.Return));
             Assert.Equal(",home,errands,", a.Tags);
             Assert.Equal(",work,errands,", b.Tags);
             Assert.Equal("home, errands", a.TagsDisplay);
