@@ -586,7 +586,7 @@ namespace Todo
             UndoneOrRedone(c);
         }
 
-        private void DropDown_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        private void TagsDropDown_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             _isEditingTags = true;
             Dictionary<string, int> tagsSelected = new Dictionary<string, int>();

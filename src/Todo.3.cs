@@ -15,7 +15,7 @@ namespace Todo
     {
         #region NewUserWork
 
-        private void tagMenu_MouseDown(object sender, MouseEventArgs e) { _tagsCloseBool = false; }
+        private void tagMenu_MouseDown(object sender, MouseEventArgs e) { _tagsMenuMayClose = false; }
 
         private ToolStripMenuItem CreateNewUserItem(string text)
         {
@@ -70,10 +70,10 @@ namespace Todo
             }
         }
 
-        private void userMenu_MouseDown(object sender, MouseEventArgs e) { _usersCloseBool = false; }
+        private void userMenu_MouseDown(object sender, MouseEventArgs e) { _usersMenuMayClose = false; }
         #endregion
 
-        #region NodeIcon
+        #region Drag and Drop
         private void viewTree_ItemDrag(object sender, ItemDragEventArgs e)
         {
             TreeViewAdv tree = sender as TreeViewAdv;
@@ -99,8 +99,8 @@ namespace Todo
             ArrayList newIndexes = new ArrayList(nodes.Length);
             ArrayList oldParents = new ArrayList(nodes.Length);
 
-            TreeNodeAdv oldParent = null;
-            int selected = 0;
+            TreeNodeAdv newParent = null;
+            int movedCount = 0;
 
             if (tree.DropPosition.Position == NodePosition.Inside)
             {
@@ -115,21 +115,21 @@ namespace Todo
                     bool expand = false;
                     foreach (TreeNodeAdv n in nodes)
                     {
-                        Node newNode = n.Tag as Node;
+                        Node draggedNode = n.Tag as Node;
 
-                        if (!TopInboxNode(newNode) && !TopInboxNode(newNode.PreviousNode) && newNode != dropNode && !newNode.Contains(dropNode))
+                        if (!TopInboxNode(draggedNode) && !TopInboxNode(draggedNode.PreviousNode) && draggedNode != dropNode && !draggedNode.Contains(dropNode))
                         {
-                            oldParent = tree.DropPosition.Node;
+                            newParent = tree.DropPosition.Node;
                             dragNodes.Add(n);
-                            oldIndexes.Add(n.Index + selected);
+                            oldIndexes.Add(n.Index + movedCount);
                             oldParents.Add(n.Parent);
                             Changed(false);
-                            newNode.Parent = dropNode;
-                            NodeChanged(newNode);
-                            SetHeight(newNode, n);
+                            draggedNode.Parent = dropNode;
+                            NodeChanged(draggedNode);
+                            SetHeight(draggedNode, n);
                             expand = true;
-                            newIndexes.Add(newNode.Index);
-                            selected++;
+                            newIndexes.Add(draggedNode.Index);
+                            movedCount++;
                         }
                     }
 
@@ -142,83 +142,81 @@ namespace Todo
             else
             {
                 Node parentNode = dropNode.Parent;
-                oldParent = tree.DropPosition.Node.Parent;
-                if (TopInboxNode(dropNode) || TopInboxNode((Node)oldParent.Tag))
+                newParent = tree.DropPosition.Node.Parent;
+                if (TopInboxNode(dropNode) || TopInboxNode((Node)newParent.Tag))
                 {
                     tree.EndUpdate();
                     return;
                 }
                 else
                 {
-                    Node previousNode = dropNode;
+                    Node insertBeforeNode = dropNode;
 
                     if (tree.DropPosition.Position == NodePosition.After)
                     {
-                        previousNode = dropNode.NextNode;
+                        insertBeforeNode = dropNode.NextNode;
                     }
                     // Dropping after an action that is itself dragged means after the next one that is not.
-                    while (previousNode != null && Array.Exists(nodes, t => t.Tag == previousNode))
+                    while (insertBeforeNode != null && Array.Exists(nodes, t => t.Tag == insertBeforeNode))
                     {
-                        previousNode = previousNode.NextNode;
+                        insertBeforeNode = insertBeforeNode.NextNode;
                     }
 
-                    int previousIndex = -1;
-                    previousIndex = parentNode.Nodes.IndexOf(previousNode);
 
                     foreach (TreeNodeAdv n in nodes)
                     {
-                        Node newNode = n.Tag as Node;
-                        if (!TopInboxNode(newNode))
+                        Node draggedNode = n.Tag as Node;
+                        if (!TopInboxNode(draggedNode))
                         {
-                            if (!TopInboxNode(previousNode))
+                            if (!TopInboxNode(insertBeforeNode))
                             {
-                                if (newNode != parentNode && !newNode.Contains(parentNode))
+                                if (draggedNode != parentNode && !draggedNode.Contains(parentNode))
                                 {
                                     dragNodes.Add(n);
                                     oldParents.Add(n.Parent);
-                                    oldIndexes.Add(n.Index + selected);
-                                    newNode.Parent = null;
-                                    selected++;
+                                    oldIndexes.Add(n.Index + movedCount);
+                                    draggedNode.Parent = null;
+                                    movedCount++;
                                 }
                             }
                         }
                     }
 
                     // The place is found once the dragged actions are out, so their going does not shift it.
-                    previousIndex = parentNode.Nodes.IndexOf(previousNode);
+                    int insertIndex = parentNode.Nodes.IndexOf(insertBeforeNode);
                     foreach (TreeNodeAdv n in nodes)
                     {
-                        Node newNode = n.Tag as Node;
-                        if (!TopInboxNode(newNode))
+                        Node draggedNode = n.Tag as Node;
+                        if (!TopInboxNode(draggedNode))
                         {
-                            if (!TopInboxNode(previousNode))
+                            if (!TopInboxNode(insertBeforeNode))
                             {
-                                if (newNode != parentNode && !newNode.Contains(parentNode))
+                                if (draggedNode != parentNode && !draggedNode.Contains(parentNode))
                                 {
-                                    if (previousIndex == -1)
+                                    if (insertIndex == -1)
                                     {
                                         Changed(false);
-                                        parentNode.Nodes.Add(newNode);
-                                        NodeChanged(newNode);
+                                        parentNode.Nodes.Add(draggedNode);
+                                        NodeChanged(draggedNode);
                                     }
                                     else
                                     {
                                         Changed(false);
-                                        parentNode.Nodes.Insert(previousIndex, newNode);
-                                        NodeChanged(newNode);
-                                        previousIndex++;
+                                        parentNode.Nodes.Insert(insertIndex, draggedNode);
+                                        NodeChanged(draggedNode);
+                                        insertIndex++;
                                     }
 
-                                    newIndexes.Add(newNode.Index);
+                                    newIndexes.Add(draggedNode.Index);
                                 }   
-                                SetHeight((Node)n.Tag, n);
+                                SetHeight(draggedNode, n);
                             }
                         }
                     }
                 }
             }
 
-            CommandPerformed(new MoveCommand(this, dragNodes, oldParent, oldParents, oldIndexes, newIndexes));
+            CommandPerformed(new MoveCommand(this, dragNodes, newParent, oldParents, oldIndexes, newIndexes));
             tree.EndUpdate();
         }
         #endregion
@@ -242,7 +240,7 @@ namespace Todo
         private void NoDate_Click(object sender, EventArgs e)
         {
             TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
-            DateTime[] Dates = new DateTime[treeViewCurrent.SelectedNodes.Count];
+            DateTime[] oldDates = new DateTime[treeViewCurrent.SelectedNodes.Count];
             int index = 0;
             Node node;
 
@@ -250,13 +248,13 @@ namespace Todo
             {
                 node = (Node)selectedNode.Tag;
                 nodes[index] = selectedNode;
-                Dates[index] = node.DueDate;
+                oldDates[index] = node.DueDate;
                 index++;
-                (selectedNode.Tag as Node).DueDate = DateTime.MinValue;
+                node.DueDate = DateTime.MinValue;
             }
 
             if (nodes.Length > 0)
-                CommandPerformed(new EditDateCommand(this, nodes, Dates, DateTime.MinValue, false));
+                CommandPerformed(new EditDateCommand(this, nodes, oldDates, DateTime.MinValue, false));
 
             Changed(false);
             _duePick.Dispose();
@@ -270,7 +268,7 @@ namespace Todo
         private void DueCalendar_DateSelected(object sender, DateRangeEventArgs e)
         {
             TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
-            DateTime[] Dates = new DateTime[treeViewCurrent.SelectedNodes.Count];
+            DateTime[] oldDates = new DateTime[treeViewCurrent.SelectedNodes.Count];
             int index = 0;
             Node node;
 
@@ -278,14 +276,14 @@ namespace Todo
             {
                 node = (Node)selectedNode.Tag;
                 nodes[index] = selectedNode;
-                Dates[index] = node.DueDate;
+                oldDates[index] = node.DueDate;
                 index++;
                 node.DueDate = e.Start;
                 node.DueDate = node.DueDate.AddHours(_duePick.TimePicker.Value.Hour);
             }
 
             if (nodes.Length > 0)
-                CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start.AddHours(_duePick.TimePicker.Value.Hour), false));
+                CommandPerformed(new EditDateCommand(this, nodes, oldDates, e.Start.AddHours(_duePick.TimePicker.Value.Hour), false));
 
             Changed(false);
 
@@ -311,7 +309,7 @@ namespace Todo
         private void BeginNoDate_Click(object sender, EventArgs e)
         {
             TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
-            DateTime[] Dates = new DateTime[treeViewCurrent.SelectedNodes.Count];
+            DateTime[] oldDates = new DateTime[treeViewCurrent.SelectedNodes.Count];
             int index = 0;
             Node node;
 
@@ -319,14 +317,14 @@ namespace Todo
             {
                 node = (Node)selectedNode.Tag;
                 nodes[index] = selectedNode;
-                Dates[index] = node.BeginDate;
+                oldDates[index] = node.BeginDate;
                 index++;
-                (selectedNode.Tag as Node).BeginDate = DateTime.MinValue;
+                node.BeginDate = DateTime.MinValue;
                 SetHeight(node, selectedNode);
             }
 
             if (nodes.Length > 0)
-                CommandPerformed(new EditDateCommand(this, nodes, Dates, DateTime.MinValue, true));
+                CommandPerformed(new EditDateCommand(this, nodes, oldDates, DateTime.MinValue, true));
 
             Changed(false);
             _beginPick.Dispose();
@@ -336,7 +334,7 @@ namespace Todo
         private void BeginCalendar_DateSelected(object sender, DateRangeEventArgs e)
         {
             TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
-            DateTime[] Dates = new DateTime[treeViewCurrent.SelectedNodes.Count];
+            DateTime[] oldDates = new DateTime[treeViewCurrent.SelectedNodes.Count];
             int index = 0;
             Node node;
 
@@ -344,7 +342,7 @@ namespace Todo
             {
                 node = (Node)selectedNode.Tag;
                 nodes[index] = selectedNode;
-                Dates[index] = node.BeginDate;
+                oldDates[index] = node.BeginDate;
                 index++;
                 node.BeginDate = e.Start;
                 node.BeginDate = node.BeginDate.AddHours(_beginPick.TimePicker.Value.Hour);
@@ -353,7 +351,7 @@ namespace Todo
             }
 
             if (nodes.Length > 0)
-                CommandPerformed(new EditDateCommand(this, nodes, Dates, e.Start.AddHours(_beginPick.TimePicker.Value.Hour), true));
+                CommandPerformed(new EditDateCommand(this, nodes, oldDates, e.Start.AddHours(_beginPick.TimePicker.Value.Hour), true));
 
             Changed(false);
 
@@ -365,7 +363,7 @@ namespace Todo
             _isPopped = false;
         }
         #endregion
-        #region NodeIcon2
+        #region Status and Priority
         private void _nodeIcon_OnMouseClick(object sender, TreeNodeAdvMouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
@@ -459,11 +457,11 @@ namespace Todo
 
         private void ChangeNodeIcon(TreeNodeAdv tna, Node.ENodeStatus newStatus)
         {
-            TreeNodeAdv[] temp = new TreeNodeAdv[1];
+            TreeNodeAdv[] rows = new TreeNodeAdv[1];
             Node.ENodeStatus[] oldStatus = new Node.ENodeStatus[1];
 
             Node node = (Node)tna.Tag;
-            temp[0] = tna;
+            rows[0] = tna;
             oldStatus[0] = node.Status;
             node.Status = newStatus;
             SetImage(node);
@@ -494,7 +492,7 @@ namespace Todo
             }
             else
             {
-                CommandPerformed(new EditStatusCommand(this, temp, oldStatus, newStatus));
+                CommandPerformed(new EditStatusCommand(this, rows, oldStatus, newStatus));
             }
             foreach (TreeNodeAdv child in tna.Children)
             {
@@ -618,21 +616,21 @@ namespace Todo
 
         private void ChangeNodePriority(TreeNodeAdv tna, Node.EPriority newPriority)
         {
-            TreeNodeAdv[] temp = new TreeNodeAdv[1];
-            Node.EPriority[] oldStatus = new Node.EPriority[1];
+            TreeNodeAdv[] rows = new TreeNodeAdv[1];
+            Node.EPriority[] oldPriority = new Node.EPriority[1];
 
             Node node = (Node)tna.Tag;
-            temp[0] = tna;
-            oldStatus[0] = node.Priority;
+            rows[0] = tna;
+            oldPriority[0] = node.Priority;
             node.Priority = newPriority;
             if (_priorityBatch != null)
             {
                 _priorityBatch.Add(tna);
-                _priorityBatchOld.Add(oldStatus[0]);
+                _priorityBatchOld.Add(oldPriority[0]);
             }
             else
             {
-                CommandPerformed(new EditPriorityCommand(this, temp, oldStatus, newPriority));
+                CommandPerformed(new EditPriorityCommand(this, rows, oldPriority, newPriority));
             }
             foreach (TreeNodeAdv child in tna.Children)
             {
@@ -667,8 +665,6 @@ namespace Todo
 
         private void PriorityMenuItemClick(Node.EPriority newPriority)
         {
-            int index = 0;
-            TreeNodeAdv[] nodes = new TreeNodeAdv[treeViewCurrent.SelectedNodes.Count];
             Node node;
             _priorityBatch = new System.Collections.Generic.List<TreeNodeAdv>();
             _priorityBatchOld = new System.Collections.Generic.List<Node.EPriority>();
@@ -677,8 +673,6 @@ namespace Todo
                 ChangeNodePriority(n, newPriority);
                 node = (Node)n.Tag;
                 NodeChanged(node);
-                nodes[index] = n;
-                index++;
             }
             if (_priorityBatch.Count > 0)
             {
@@ -715,12 +709,12 @@ namespace Todo
         #endregion
 
         #region tagMenuItemWork
-        private void DropDown_Closing(object sender, ToolStripDropDownClosingEventArgs e)
+        private void TagsDropDown_Closing(object sender, ToolStripDropDownClosingEventArgs e)
         {
-            if (!_tagsCloseBool)
+            if (!_tagsMenuMayClose)
             {
                 e.Cancel = true;
-                _tagsCloseBool = true;
+                _tagsMenuMayClose = true;
             }
         }
 
@@ -740,10 +734,10 @@ namespace Todo
 
         private void UsersDropDown_Closing(object sender, ToolStripDropDownClosingEventArgs e)
         {
-            if (!_usersCloseBool)
+            if (!_usersMenuMayClose)
             {
                 e.Cancel = true;
-                _usersCloseBool = true;
+                _usersMenuMayClose = true;
             }
         }
         #endregion

@@ -88,15 +88,14 @@ namespace Todo
             }
 
             // highlighted (if not a tag, user, or priority)
-            if (n.Highlighted && !((sender as NodeTextBox).IsDate))
+            if (n.Highlighted && !textbox.IsDate)
             {
 
                 // set background color to highlight color
                 e.BackgroundBrush = Utility.Settings.HighlightBrush;
 
                 // this sets text to level 0 color
-                int highlightedlevel = e.Node.Level;
-                if (highlightedlevel == 1)
+                if (level == 1)
                 {
                     e.TextColor = Utility.Settings.Level0Color;
                 }
@@ -109,12 +108,11 @@ namespace Todo
             //
             // Tags
             //
-            if ((sender as NodeTextBox).IsTags)
+            if (textbox.IsTags)
             {
-                int tagLevel = e.Node.Level;
 
                 // set background color to highlight color
-                if (tagLevel == 1)
+                if (level == 1)
                 {
                     e.Font = Utility.Settings.Level0TagTextFont;
                     e.TextColor = Utility.Settings.Level0TagColor;
@@ -134,12 +132,11 @@ namespace Todo
             //
             // Users
             //
-            if ((sender as NodeTextBox).IsUsers)
+            if (textbox.IsUsers)
             {
-                int userLevel = e.Node.Level;
 
                 // set background color to highlight color
-                if (userLevel == 1)
+                if (level == 1)
                 {
                     e.Font = Utility.Settings.Level0UserTextFont;
                     e.TextColor = Utility.Settings.Level0UserColor;
@@ -159,12 +156,11 @@ namespace Todo
             //
             // Priority
             //
-            if ((sender as NodeTextBox).IsPriority)
+            if (textbox.IsPriority)
             {
-                int prLevel = e.Node.Level;
 
                 // set background color to highlight color
-                if (prLevel == 1)
+                if (level == 1)
                 {
                     e.Font = Utility.Settings.Level0PriorityTextFont;
                     e.TextColor = GetPriorityColor(n.Priority);
@@ -427,7 +423,7 @@ namespace Todo
 
         internal void Refilter(bool focus)
         {
-            bool noTagsSelected = false;
+            bool anyTagOrUserChecked = false;
 
             foreach (ToolStripItem item in toolStripDropDownButtonTags.DropDownItems)
             {
@@ -436,13 +432,13 @@ namespace Todo
                     ToolStripButton t = (ToolStripButton)item;
                     if (t.Checked) // any checked?
                     {
-                        noTagsSelected = true;
+                        anyTagOrUserChecked = true;
                         break;
                     }
                 }
             }
 
-            if (noTagsSelected == false)
+            if (anyTagOrUserChecked == false)
             {
                 foreach (ToolStripItem item in toolStripDropDownButtonUsers.DropDownItems)
                 {
@@ -451,7 +447,7 @@ namespace Todo
                         ToolStripButton t = (ToolStripButton)item;
                         if (t.Checked) // any checked?
                         {
-                            noTagsSelected = true;
+                            anyTagOrUserChecked = true;
                             break;
                         }
                     }
@@ -459,39 +455,39 @@ namespace Todo
             }
 
             int j = 0;
-            bool childrenFiltered = true;
+            bool childrenUnfiltered = true;
 
             foreach (TreeNodeAdv nAdv in treeViewCurrent.Root.Children)
             {
                 Node n = nAdv.Tag as Node;
 
                 // no filtering at all!
-                if (noTagsSelected == false && _comboboxActionFilter.SelectedIndex == 0 && _comboBoxDateFilter.SelectedIndex == 0 && string.IsNullOrEmpty(_textboxFind.Text))
+                if (anyTagOrUserChecked == false && _comboboxActionFilter.SelectedIndex == 0 && _comboBoxDateFilter.SelectedIndex == 0 && string.IsNullOrEmpty(_textboxFind.Text))
                 {
                     UnfilterAll(nAdv, n);
                     SetHeight(n, nAdv);
                 }
                 // only filter by keywords if there is nothing in the action or date filter
-                else if (noTagsSelected == false && _comboboxActionFilter.SelectedIndex == 0 && _comboBoxDateFilter.SelectedIndex == 0)
+                else if (anyTagOrUserChecked == false && _comboboxActionFilter.SelectedIndex == 0 && _comboBoxDateFilter.SelectedIndex == 0)
                 {
                     if (j == 0)
                     {
-                        childrenFiltered = FilterByKeywords(nAdv, n, false);
+                        childrenUnfiltered = FilterByKeywords(nAdv, n, false);
                     }
                     else
                     {
-                        childrenFiltered |= FilterByKeywords(nAdv, n, false);
+                        childrenUnfiltered |= FilterByKeywords(nAdv, n, false);
                     }
                 }
                 else
                 {
                     if (j == 0)
                     {
-                        childrenFiltered = FilterChildren(nAdv, nAdv.Tag as Node, false, false, false, false);
+                        childrenUnfiltered = FilterChildren(nAdv, n, false, false, false, false);
                     }
                     else
                     {
-                        childrenFiltered |= FilterChildren(nAdv, nAdv.Tag as Node, false, false, false, false);
+                        childrenUnfiltered |= FilterChildren(nAdv, n, false, false, false, false);
                     }
                 }
 
@@ -499,7 +495,7 @@ namespace Todo
             }
 
             // show no matches at first level
-            if (!childrenFiltered)
+            if (!childrenUnfiltered)
             {
                 if (tabControlMain.SelectedIndex == 0)
                 {
@@ -957,36 +953,36 @@ namespace Todo
 
             if (Utility.Settings.ConfirmOnDelete)
             {
-                string s = "Are you sure you want to delete ";
+                string message = "Are you sure you want to delete ";
                 if (isSelected)
                 {
                     if (treeViewCurrent.SelectedNodes.Count > 1)
                     {
-                        s += treeViewCurrent.SelectedNodes.Count + " actions?";
+                        message += treeViewCurrent.SelectedNodes.Count + " actions?";
                     }
                     else
                     {
-                        Node tempn = treeViewCurrent.SelectedNodes[0].Tag as Node;
+                        Node node = treeViewCurrent.SelectedNodes[0].Tag as Node;
                         // this string can drag out forever, so if you want a cap on what it can display in the confirm, then just add a length check if you want
-                        if (tempn.Text.Length > 100)
+                        if (node.Text.Length > 100)
                         {
-                            s += "\"" + tempn.Text.Substring(0, 100) + "...\"";
+                            message += "\"" + node.Text.Substring(0, 100) + "...\"";
                         }
                         else
                         {
-                            s += "\"" + tempn.Text + "\"";
+                            message += "\"" + node.Text + "\"";
                         }
                     }
                 }
                 else
                 {
-                    s += "old completed actions?";
+                    message += "old completed actions?";
                 }
 
                 DialogResult result =
-                    MessageBox.Show(s, "Todo Confirm Delete Action", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(message, "Todo Confirm Delete Action", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 
-                del = (result == DialogResult.Yes) ? true : false;
+                del = result == DialogResult.Yes;
             }
 
             return del;
@@ -1031,9 +1027,8 @@ namespace Todo
         // Function for appending the file name to the window title
         private void AppendFileNameToTitle(string fileName)
         {
-            string str;
-            str = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
-            this.Text = "GTDTodo - " + str;
+            string shortName = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+            this.Text = "GTDTodo - " + shortName;
         }
 
         // This function will clear the outline and call save to setup another list and call it filename
@@ -1046,15 +1041,14 @@ namespace Todo
 
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
-                string userInput;
-                userInput = fileDialog.FileName.ToString();
-                Utility.Settings.NotesFile = userInput;
+                string fileName = fileDialog.FileName;
+                Utility.Settings.NotesFile = fileName;
                 AppendFileNameToTitle(Utility.Settings.NotesFile);
 
                 ClearOutline();
 
                 Save();
-                OpenFile(userInput, true);
+                OpenFile(fileName, true);
             }
             fileDialog.Dispose();
         }
@@ -1078,11 +1072,11 @@ namespace Todo
             treeViewOutline.BeginUpdate();
 
             // some reference stuff for the undo manager
-            ArrayList alist = new ArrayList(nodes.Count);
+            ArrayList movedNodes = new ArrayList(nodes.Count);
             ArrayList oldIndexes = new ArrayList(nodes.Count);
             ArrayList newIndexes = new ArrayList(nodes.Count);
             ArrayList oldParents = new ArrayList(nodes.Count);
-            TreeNodeAdv nodeAdvPV = null;
+            TreeNodeAdv newParentTna = null;
             // this is for compensating for collection changes since
             // i am deleting in a loop... so this is necessary to
             // compensate for the fact that the index is being changed
@@ -1098,8 +1092,8 @@ namespace Todo
                 // this fixes exceptions we were running into with drag drop, keyboard shortcuts, and the menu
                 if (!TopInboxNode(n) && !TopInboxNode(n.PreviousNode) && n != parentNode && !n.Contains(parentNode))
                 {
-                    nodeAdvPV = parentTna;
-                    alist.Add(tna);
+                    newParentTna = parentTna;
+                    movedNodes.Add(tna);
                     // compensate for (when?) new indexes are mismatched in this array telling current index
                     oldIndexes.Add(tna.Index + i);
                     oldParents.Add(tna.Parent);
@@ -1134,7 +1128,7 @@ namespace Todo
             }
 
             // add to undo stack
-            CommandPerformed(new MoveCommand(this, alist, nodeAdvPV, oldParents, oldIndexes, newIndexes));
+            CommandPerformed(new MoveCommand(this, movedNodes, newParentTna, oldParents, oldIndexes, newIndexes));
             treeViewOutline.EndUpdate();
 
             // do not remove the height adjustments, good anim
@@ -1146,21 +1140,21 @@ namespace Todo
             if (treeViewOutline.SelectedNodes != null && treeViewOutline.SelectedNodes.Count > 0)
             {
                 // only move it left if it is not at the top level. otherwise do nothing.
-                TreeNodeAdv tna1 = treeViewOutline.SelectedNodes[0];
+                TreeNodeAdv firstTna = treeViewOutline.SelectedNodes[0];
                 int i = 0;
-                if (tna1.Level > 1)
+                if (firstTna.Level > 1)
                 {
-                    Node n1 = tna1.Tag as Node;
+                    Node firstNode = firstTna.Tag as Node;
 
                     // this should appear after parent too (not sure why I did this before, old comment?)
-                    Node newParent = n1.Parent;
+                    Node newParent = firstNode.Parent;
                     int index = newParent.Index;
                     index++;
 
                     // go up two and promote (its own parent, then the parent again since were iterating backwards)
                     newParent = newParent.Parent;
-                    TreeNodeAdv previousTna1 = tna1.Parent;
-                    previousTna1 = previousTna1.Parent;
+                    TreeNodeAdv newParentTna = firstTna.Parent;
+                    newParentTna = newParentTna.Parent;
 
                     // required to move all at once now for undo and movement in case
                     // of children getting demoted/promoted causing the index to be off
@@ -1172,14 +1166,14 @@ namespace Todo
                     for (int j = 0; j < treeViewOutline.SelectedNodes.Count; j++)
                     {
                         bool contained = false;
-                        TreeNodeAdv tnaTemp1 = treeViewOutline.SelectedNodes[j];
+                        TreeNodeAdv selectedTna = treeViewOutline.SelectedNodes[j];
 
                         if (j > 0)
                         {
                             // go forward through what has already been added to show comparison of current parent to others
                             for (i = 0; (i < tnaList.Count); i++)
                             {
-                                if (IsParent(tnaList[i], tnaTemp1))
+                                if (IsParent(tnaList[i], selectedTna))
                                 {
                                     contained = true;
                                 }
@@ -1188,14 +1182,14 @@ namespace Todo
 
                         if (!contained)
                         {
-                            tnaList.Add(tnaTemp1);
+                            tnaList.Add(selectedTna);
                         }
                     }
 
                     // actually move:
-                    MoveNodes(tnaList, newParent, previousTna1, index, EMoveDirection.EMoveLeft);
+                    MoveNodes(tnaList, newParent, newParentTna, index, EMoveDirection.EMoveLeft);
 
-                    treeViewOutline.SelectedNode = previousTna1.Children[index];
+                    treeViewOutline.SelectedNode = newParentTna.Children[index];
                 }
             }
         }
@@ -1222,14 +1216,14 @@ namespace Todo
             {
                 // move the first node that was selected right, others are observers (should change this mentality for right slightly, has status)
                 // get the first node that is in the selected node tree
-                TreeNodeAdv tna1 = treeViewOutline.SelectedNodes[0];
+                TreeNodeAdv firstTna = treeViewOutline.SelectedNodes[0];
 
                 // rather than test for level, and worry about the status node we just test for the index != 0
-                if (tna1.Index > 0)
+                if (firstTna.Index > 0)
                 {
-                    Node n1 = tna1.Tag as Node;
-                    Node newParent = n1.PreviousNode;
-                    TreeNodeAdv previousTna2 = tna1.PreviousNode;
+                    Node firstNode = firstTna.Tag as Node;
+                    Node newParent = firstNode.PreviousNode;
+                    TreeNodeAdv newParentTna = firstTna.PreviousNode;
 
                     // required to move all at once now for undo and movement in case
                     // of children getting demoted/promoted causing the index to be off
@@ -1241,14 +1235,14 @@ namespace Todo
                     for (int i = 0; i < treeViewOutline.SelectedNodes.Count; i++)
                     {
                         bool contained = false;
-                        TreeNodeAdv tnaTemp1 = treeViewOutline.SelectedNodes[i];
+                        TreeNodeAdv selectedTna = treeViewOutline.SelectedNodes[i];
 
                         if (i > 0)
                         {
                             // cycle forward through the list that has already been contructed to see if this item is contained.
                             for (int j = 0; j < tnaList.Count; j++)
                             {
-                                if (IsParent(tnaList[j], tnaTemp1))
+                                if (IsParent(tnaList[j], selectedTna))
                                 {
                                     contained = true;
                                 }
@@ -1257,25 +1251,25 @@ namespace Todo
 
                         if (!contained)
                         {
-                            tnaList.Add(tnaTemp1);
+                            tnaList.Add(selectedTna);
                         }
                     }
 
                     // -1 appends the nodes as the last children of the new parent
                     int index = -1;
                     // perform actual move
-                    bool changed = MoveNodes(tnaList, newParent, previousTna2, index, EMoveDirection.EMoveRight);
+                    bool changed = MoveNodes(tnaList, newParent, newParentTna, index, EMoveDirection.EMoveRight);
                     // this allows us to show there are descendants below any nodes that you move, but not "descendants" that may have
                     // been following it, only those that were previously below.
                     if (changed)
                     {
-                        previousTna2.IsExpanded = true;
+                        newParentTna.IsExpanded = true;
                     }
 
-                    if (previousTna2.Children.Count > 0)
+                    if (newParentTna.Children.Count > 0)
                     {
                         // select the last node in the sequence (by type casting)
-                        treeViewOutline.SelectedNode = previousTna2.Children[previousTna2.Children.Count - 1];
+                        treeViewOutline.SelectedNode = newParentTna.Children[newParentTna.Children.Count - 1];
                     }
                 }
             }

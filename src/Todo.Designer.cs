@@ -142,9 +142,9 @@ namespace Todo
         private NodeDateTimePicker _beginPick;
         private NodeDateTimePicker _duePick;
         private System.Collections.ArrayList _tags;
-        private bool _tagsCloseBool;
+        private bool _tagsMenuMayClose;
         private System.Collections.ArrayList _users;
-        private bool _usersCloseBool;
+        private bool _usersMenuMayClose;
         private bool _isEditingTags;
         private bool _isEditingUsers;
         private System.Collections.ArrayList _checkedUsers;
@@ -186,8 +186,8 @@ namespace Todo
             _nextactionsList = new System.Collections.Generic.List<Aga.Controls.Tree.Node>();
             _noNode = new Aga.Controls.Tree.Node("No actions match.", Aga.Controls.Tree.Node.ENodeStatus.Action);
             _neverSaved = true;
-            _tagsCloseBool = true;
-            _usersCloseBool = true;
+            _tagsMenuMayClose = true;
+            _usersMenuMayClose = true;
             _noNodeHome = new Aga.Controls.Tree.TreeModel();
             _noNodeHome.Nodes.Add(_noNode);
 
@@ -1167,8 +1167,8 @@ namespace Todo
             this.editTagsToolStripMenuItem.Name = "editTagsToolStripMenuItem";
             this.editTagsToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
             this.editTagsToolStripMenuItem.Text = "Tags";
-            this.editTagsToolStripMenuItem.DropDown.Opening += new System.ComponentModel.CancelEventHandler(this.DropDown_Opening);
-            this.editTagsToolStripMenuItem.DropDown.Closing += new System.Windows.Forms.ToolStripDropDownClosingEventHandler(this.DropDown_Closing);
+            this.editTagsToolStripMenuItem.DropDown.Opening += new System.ComponentModel.CancelEventHandler(this.TagsDropDown_Opening);
+            this.editTagsToolStripMenuItem.DropDown.Closing += new System.Windows.Forms.ToolStripDropDownClosingEventHandler(this.TagsDropDown_Closing);
             this.editTagsToolStripMenuItem.DropDown.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.TextBoxDropDown_PreviewKeyDown);
             // 
             // usersToolStripMenuItem

@@ -35,12 +35,12 @@ namespace Todo.Tests
             Node a = App.Find(todo, "A"), b = App.Find(todo, "B");
             App.Select(todo.treeViewOutline, a, b);
             ToolStripMenuItem tags = App.Field<ToolStripMenuItem>(todo, "editTagsToolStripMenuItem");
-            App.Call(todo, "DropDown_Opening", tags.DropDown, new System.ComponentModel.CancelEventArgs());
+            App.Call(todo, "TagsDropDown_Opening", tags.DropDown, new System.ComponentModel.CancelEventArgs());
             ToolStripMenuItem home = tags.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == "home");
             Assert.Equal(CheckState.Indeterminate, home.CheckState);
             Assert.Equal(CheckState.Indeterminate, tags.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == "work").CheckState);
             App.Select(todo.treeViewOutline, a);
-            App.Call(todo, "DropDown_Opening", tags.DropDown, new System.ComponentModel.CancelEventArgs());
+            App.Call(todo, "TagsDropDown_Opening", tags.DropDown, new System.ComponentModel.CancelEventArgs());
             Assert.Equal(CheckState.Checked, home.CheckState);
             App.Select(todo.treeViewOutline, a, b);
 
