@@ -31,7 +31,7 @@ namespace Todo
 		private System.Windows.Forms.Label label5;
 		private System.Windows.Forms.ComboBox comboBoxKeys;
 
-		public Options(Todo _td)
+		public Options(Todo todo)
 		{
 			//
 			// Required for Windows Form Designer support
@@ -63,7 +63,7 @@ namespace Todo
 			}
 			// This must come before the autosave and hotkey values are set below, because their
 			// handlers use _todo.
-			_todo = _td;
+			_todo = todo;
 			numericUpDownAutosave.Value = Utility.Settings.AutosaveInterval;
 
 			//restore previously stored hotkey to combo box
@@ -84,7 +84,7 @@ namespace Todo
 			Utility.Settings.ShowAlertsOnStartup = checkAlerts.Checked;
 		}
 
-		private void numericUpDown1_ValueChanged(object sender, System.EventArgs e)
+		private void deleteActionsNumeric_ValueChanged(object sender, System.EventArgs e)
 		{
 			// Assigning Value here raises ValueChanged again; the second pass sees 1 and stores
 			// it.
@@ -109,7 +109,7 @@ namespace Todo
 			Utility.Settings.ConfirmOnDelete = _confirmOnDelete.Checked;		
 		}
 
-		private void checkBox1_CheckedChanged(object sender, System.EventArgs e)
+		private void _alertTodayActions_CheckedChanged(object sender, System.EventArgs e)
 		{
 			Utility.Settings.AlertTodaysActions = _alertTodayActions.Checked;		
 		}
@@ -315,7 +315,7 @@ namespace Todo
             0,
             0,
             0});
-			this.deleteActionsNumeric.ValueChanged += new System.EventHandler(this.numericUpDown1_ValueChanged);
+			this.deleteActionsNumeric.ValueChanged += new System.EventHandler(this.deleteActionsNumeric_ValueChanged);
 			// 
 			// deleteActionsCheck
 			// 
@@ -361,7 +361,7 @@ namespace Todo
 			this._alertTodayActions.TabIndex = 5;
 			this._alertTodayActions.Text = "Create alerts for actions that start today.";
 			this._alertTodayActions.UseVisualStyleBackColor = true;
-			this._alertTodayActions.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this._alertTodayActions.CheckedChanged += new System.EventHandler(this._alertTodayActions_CheckedChanged);
 			// 
 			// _createExtraAlerts
 			// 

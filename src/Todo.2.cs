@@ -756,7 +756,7 @@ namespace Todo
                 {
 
                     toolStripButtonTags.Enabled = false;
-                    UnclearTagsFilter();
+                    ClearTagsFilter();
                 }
 
     
@@ -794,9 +794,9 @@ namespace Todo
 
         }
 
-        private void UnclearUsersFilter()
+        private void ClearUsersFilter()
         {
-            //  Loop through each checkbox on dropdown and unclear them
+            //  Loop through each checkbox on dropdown and uncheck them
             foreach (System.Windows.Forms.ToolStripItem item in this.toolStripDropDownButtonUsers.DropDownItems)
             {
                 System.Windows.Forms.ToolStripButton buttonStrip = item as System.Windows.Forms.ToolStripButton;
@@ -804,9 +804,9 @@ namespace Todo
             }
         }
 
-        private void UnclearTagsFilter()
+        private void ClearTagsFilter()
         {
-            //  Loop through each checkbox on dropdown and unclear them
+            //  Loop through each checkbox on dropdown and uncheck them
             foreach (System.Windows.Forms.ToolStripItem item in this.toolStripDropDownButtonTags.DropDownItems)
             {
                 System.Windows.Forms.ToolStripButton buttonStrip = item as System.Windows.Forms.ToolStripButton;
@@ -828,7 +828,7 @@ namespace Todo
                 if (_checkedUsers.Count == 0)
                 {
                     toolStripButtonUsers.Enabled = false;
-                    UnclearUsersFilter();
+                    ClearUsersFilter();
                 }
             }
             Refilter(false);

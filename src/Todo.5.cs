@@ -288,12 +288,12 @@ namespace Todo
 
         private void toolStripButtonTags_Click(object sender, EventArgs e)
         {
-            UnclearTagsFilter();
+            ClearTagsFilter();
         }
 
         private void toolStripButtonUsers_Click(object sender, EventArgs e)
         {
-            UnclearUsersFilter();
+            ClearUsersFilter();
         }
 
         #endregion
@@ -386,11 +386,10 @@ namespace Todo
             foreach (TreeNodeAdv tna in treeViewOutline.AllNodes)
             {
                 Node n = (Node)tna.Tag;
-                bool overdue = n.Overdue;
                 bool due = n.Status == Node.ENodeStatus.Next || n.Status == Node.ENodeStatus.Action ||
                     (Settings.CreateExtraAlerts && (n.Status == Node.ENodeStatus.Hold || n.Status == Node.ENodeStatus.Someday));
                 Alert alert = new Alert(tna);
-                if ((due && overdue) || (Settings.AlertTodaysActions && n.Status != Node.ENodeStatus.Done && alert.StartsToday()))
+                if ((due && n.Overdue) || (Settings.AlertTodaysActions && n.Status != Node.ENodeStatus.Done && alert.StartsToday()))
                 {
                     _alertIcon.AddAlert(alert);
                 }

@@ -224,14 +224,14 @@ namespace Todo
 				_users.Clear();
 				_checkedUsers.Clear();
 				toolStripButtonUsers.Enabled = false;
-				UnclearUsersFilter();
+				ClearUsersFilter();
 				usersToolStripMenuItem.DropDown.Items.Clear();
 				toolStripDropDownButtonUsers.DropDownItems.Clear();
 
 				_tags.Clear();
 				_checkedTags.Clear();
 				toolStripButtonTags.Enabled = false;
-				UnclearTagsFilter();
+				ClearTagsFilter();
 				editTagsToolStripMenuItem.DropDown.Items.Clear();
 				toolStripDropDownButtonTags.DropDownItems.Clear();
 
