@@ -162,7 +162,6 @@ namespace Todo
                         insertBeforeNode = insertBeforeNode.NextNode;
                     }
 
-
                     foreach (TreeNodeAdv n in nodes)
                     {
                         Node draggedNode = n.Tag as Node;
